@@ -1,0 +1,9 @@
+namespace VelreVel.AppBackend.Model;
+
+public enum GeofenceState
+{
+    Unknown,
+    Entered,
+    Exited,
+    Linger
+};

@@ -1,0 +1,8 @@
+namespace VelreVel.AppBackend.Model
+{
+    public enum RequestType
+    {
+        ROSSO, 
+        OneSignal
+    }
+}

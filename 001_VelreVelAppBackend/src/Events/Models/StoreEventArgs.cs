@@ -1,0 +1,30 @@
+using VelreVel.AppBackend.Model;
+using System;
+using System.Collections.Generic;
+
+namespace VelreVel.AppBackend.Events.Models
+{
+    public class StoreEventArgs : EventArgs
+    {
+        public string Bkz { get; set; }
+        public List<StoreInfoModel> Items { get; set; }
+        public bool IsSucess { get; set; }
+        public string Message { get; set; }
+
+        public StoreEventArgs(string bkz, List<StoreInfoModel> items)
+        {
+            Bkz = bkz;
+            Items = items;
+            IsSucess = true;
+            Message = "OK";
+        }
+
+        public StoreEventArgs(string bkz, bool success, string message)
+        {
+            Bkz = bkz;
+            Items = new List<StoreInfoModel>();
+            IsSucess = success;
+            Message = message;
+        }
+    }
+}

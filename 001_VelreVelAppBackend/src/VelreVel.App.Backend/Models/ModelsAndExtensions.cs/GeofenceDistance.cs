@@ -1,0 +1,6 @@
+namespace VelreVel.AppBackend.Model;
+
+public class GeofenceDistance
+{
+    public double TotalKilometers { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace renbetro.Customer.Account.Views;
+
+public partial class SettingsPage
+{
+}

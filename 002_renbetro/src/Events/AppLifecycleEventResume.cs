@@ -1,0 +1,9 @@
+using EventBus.Maui.Interfaces;
+
+namespace renbetro.Events;
+
+public class AppLifecycleEventResume : AppLifecycleEventStart {
+
+    public AppLifecycleEventResume(string operation, bool main): base(operation, main) {
+    }
+}

@@ -1,0 +1,9 @@
+using EventBus.Maui.Interfaces;
+
+namespace renbetro.Events;
+
+public class AppLifecycleEventSleep : AppLifecycleEventStart {
+
+    public AppLifecycleEventSleep(string operation, bool main): base(operation, main) {
+    }
+}

@@ -1,0 +1,16 @@
+using EventBus.Maui.Interfaces;
+using renbetro.Services.StoreInfo.Models;
+
+namespace renbetro.Events;
+
+public class MyStoreLoadedEvent : IMessage {
+    
+    public MyStoreLoadedEvent(Store store, bool main)
+    {
+        Store = store;
+        IsOnMainThread = main;
+    }
+    
+    public Store Store { get; set; }
+    public bool IsOnMainThread { get; set; }
+}

@@ -1,0 +1,18 @@
+using EventBus.Maui.Interfaces;
+using renbetro.Services.Models;
+
+namespace renbetro.Events;
+
+public class TrackingTransparencyPermissionEvent : IMessage
+{
+
+	public TrackingTransparencyPermissionEvent(CrossATTStatus permission, bool mainThread)
+    {
+        Permission = permission;
+        IsOnMainThread = mainThread;
+    }
+
+	public CrossATTStatus Permission { get; set; }
+	public bool IsOnMainThread { get; set; }
+
+}

@@ -1,0 +1,7 @@
+namespace renbetro.Services.VersionAppInfo
+{
+    public interface IVersionAppInfoService
+    {
+        void Start();
+    }
+}

@@ -1,0 +1,7 @@
+namespace renbetro.Validations
+{
+    public interface IValidity
+    {
+        bool IsValid { get; set; }
+    }
+}

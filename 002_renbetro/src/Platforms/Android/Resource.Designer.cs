@@ -1,0 +1,7 @@
+using _Microsoft.Android.Resource.Designer;
+namespace renbetro {
+    public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant {
+        public Resource() {
+        }
+    }
+}

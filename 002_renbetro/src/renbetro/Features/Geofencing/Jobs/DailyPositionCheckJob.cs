@@ -1,0 +1,33 @@
+#nullable enable
+namespace renbetro.Features.Geofencing.Jobs;
+
+public class DailyPositionCheckJob : GeofenceJob, IJob
+{
+    static bool running = false;
+
+    public DailyPositionCheckJob(
+        IGpsManager gpsManager,
+        IGeofenceManager geofenceManager,
+        IServiceManager serviceManager,
+        IStorageService storageService) : base(gpsManager, geofenceManager, serviceManager, storageService)
+    {}
+
+    public async Task Run(JobInfo jobInfo, CancellationToken cancelToken)
+    {
+        if (running)
+        {
+            return;
+        }
+
+        try
+        {
+            running = true;
+            Track.Info($"{this}", $"Job started");
+            await GetTheCurrentLocationAsync();
+        }
+        finally
+        {
+            running = false;
+        }
+    }
+}

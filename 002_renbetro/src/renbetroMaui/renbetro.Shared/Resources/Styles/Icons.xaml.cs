@@ -1,0 +1,9 @@
+namespace renbetro.Resources.Styles;
+
+public partial class Icons : ResourceDictionary
+{
+    public Icons()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace QualaLia.Models;
+
+public enum CatalogType
+{
+    StoreCatalog,
+    SpecialCatalog
+}

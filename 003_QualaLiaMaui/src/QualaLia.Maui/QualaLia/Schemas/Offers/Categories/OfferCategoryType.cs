@@ -1,0 +1,7 @@
+namespace QualaLia.Schemas.Offers.Categories;
+
+public enum OfferCategoryType
+{
+    Food,
+    NonFood
+}

@@ -1,0 +1,10 @@
+using System.Text.Json.Serialization;
+
+namespace Real.StoreInfo.Schemas
+{
+    public class ServiceType
+    {
+        [JsonPropertyName("title")]
+        public string Title { get; set; }
+    }
+}

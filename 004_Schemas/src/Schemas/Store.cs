@@ -1,0 +1,8 @@
+namespace Real.StoreInfo.Schemas
+{
+    public class Store
+    {
+        public Store()
+        { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Real.StoreInfo.Schemas.old
+{
+    public class SeoInformation
+    {
+    }
+}

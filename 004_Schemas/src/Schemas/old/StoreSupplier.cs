@@ -1,0 +1,7 @@
+namespace Real.StoreInfo.Schemas.old
+{
+    public class StoreSupplier
+    {
+    }
+
+}
