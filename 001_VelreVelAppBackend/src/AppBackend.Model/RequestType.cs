@@ -2,7 +2,7 @@ namespace VelreVel.AppBackend.Model
 {
     public enum RequestType
     {
-        ROSSO, 
+        OnlineRegistration, 
         OneSignal
     }
 }
