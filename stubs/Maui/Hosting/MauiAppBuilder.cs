@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.Maui.Hosting.MauiAppBuilder (MAUI Core): a service collection and configuration, built into a MauiApp.
+// Stand-in for Microsoft.Maui.Hosting.MauiApp and MauiAppBuilder (MAUI Core): a service collection and configuration, built into a MauiApp.
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -11,5 +11,22 @@ namespace Microsoft.Maui.Hosting
         public IServiceCollection Services { get; } = new ServiceCollection();
 
         public ConfigurationManager Configuration { get; } = new ConfigurationManager();
+
+        public MauiApp Build()
+        {
+            Services.AddSingleton<IConfiguration>(Configuration);
+            return new MauiApp(Services.BuildServiceProvider());
+        }
+    }
+
+    public sealed class MauiApp : IDisposable
+    {
+        internal MauiApp(IServiceProvider services) { Services = services; }
+
+        public IServiceProvider Services { get; }
+
+        public static MauiAppBuilder CreateBuilder() => new MauiAppBuilder();
+
+        public void Dispose() => (Services as IDisposable)?.Dispose();
     }
 }
