@@ -5,7 +5,7 @@ namespace renbetro.Events;
 
 public class AddProductToShoppingListEvent : IMessage
 {
-    public AddProductToShoppingListEvent(Product product, string currentShoppingListName, bool main, bool scanner)
+    public AddProductToShoppingListEvent(Product product, string currentShoppingListName = "", bool main = false, bool scanner = false)
     {
         Product = product;
         CurrentShoppingListName = currentShoppingListName;

@@ -6,7 +6,7 @@ namespace renbetro.Events;
 public class AllOffersLoadedEvent : IMessage
 {
 
-	public AllOffersLoadedEvent(List<Product> allOffers, bool main)
+	public AllOffersLoadedEvent(List<Product> allOffers, bool main = false)
     {
         AllOffers = allOffers;
         IsOnMainThread = main;

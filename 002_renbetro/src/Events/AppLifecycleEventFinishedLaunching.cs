@@ -1,6 +1,6 @@
 namespace renbetro.Events;
 
 public class AppLifecycleEventFinishedLaunching : AppLifecycleEventStart {
-    public AppLifecycleEventFinishedLaunching(string operation, bool main): base(operation, main) {
+    public AppLifecycleEventFinishedLaunching(string operation, bool main = false): base(operation, main) {
     }
 }

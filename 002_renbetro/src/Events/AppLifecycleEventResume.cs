@@ -4,6 +4,6 @@ namespace renbetro.Events;
 
 public class AppLifecycleEventResume : AppLifecycleEventStart {
 
-    public AppLifecycleEventResume(string operation, bool main): base(operation, main) {
+    public AppLifecycleEventResume(string operation, bool main = false): base(operation, main) {
     }
 }

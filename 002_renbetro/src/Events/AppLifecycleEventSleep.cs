@@ -4,6 +4,6 @@ namespace renbetro.Events;
 
 public class AppLifecycleEventSleep : AppLifecycleEventStart {
 
-    public AppLifecycleEventSleep(string operation, bool main): base(operation, main) {
+    public AppLifecycleEventSleep(string operation, bool main = false): base(operation, main) {
     }
 }

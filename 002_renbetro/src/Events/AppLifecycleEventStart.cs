@@ -5,7 +5,7 @@ namespace renbetro.Events;
 public class AppLifecycleEventStart : IMessage {
 
 
-    public AppLifecycleEventStart(string operation, bool main)
+    public AppLifecycleEventStart(string operation, bool main = false)
     {
         Operation = operation;
         IsOnMainThread = main;

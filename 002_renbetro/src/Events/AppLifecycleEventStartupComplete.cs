@@ -1,6 +1,6 @@
 namespace renbetro.Events;
 
 public class AppLifecycleEventStartupComplete : AppLifecycleEventStart {
-    public AppLifecycleEventStartupComplete(string operation, bool main): base(operation, main) {
+    public AppLifecycleEventStartupComplete(string operation, bool main = false): base(operation, main) {
     }
 }

@@ -1,12 +1,13 @@
 using EventBus.Maui.Interfaces;
 using VelreVel.AppBackend.Model;
+using GeofenceRegion = VelreVel.AppBackend.Model.GeofenceRegion;
 
 namespace renbetro.Events;
 
 public class CurrentGeofenceListLoadedEvent : IMessage
 {
 
-	public CurrentGeofenceListLoadedEvent(List<GeofenceRegion> geofenceRegions, bool main)
+	public CurrentGeofenceListLoadedEvent(List<GeofenceRegion> geofenceRegions, bool main = false)
     {
         GeofenceRegions = geofenceRegions;
         IsOnMainThread = main;

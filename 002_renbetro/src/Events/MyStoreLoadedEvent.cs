@@ -5,7 +5,7 @@ namespace renbetro.Events;
 
 public class MyStoreLoadedEvent : IMessage {
     
-    public MyStoreLoadedEvent(Store store, bool main)
+    public MyStoreLoadedEvent(Store store, bool main = false)
     {
         Store = store;
         IsOnMainThread = main;

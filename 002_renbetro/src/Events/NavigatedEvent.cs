@@ -5,7 +5,7 @@ namespace renbetro.Events;
 public class NavigatedEvent : IMessage
 {
 
-	public NavigatedEvent(string target, bool mainThread)
+	public NavigatedEvent(string target, bool mainThread = false)
     {
         Target = target;
         IsOnMainThread = mainThread;

@@ -5,7 +5,7 @@ namespace renbetro.Events;
 public class StoreUpdateEvent : IMessage
 {
 
-	public StoreUpdateEvent(string desc, string bkz, bool closed, bool notadvertising, bool main)
+	public StoreUpdateEvent(string desc, string bkz, bool closed, bool notadvertising, bool main = false)
     {
         Description = desc;
         IsOnMainThread = main;

@@ -6,7 +6,7 @@ namespace renbetro.Events;
 
 public class StoresReceivedEvent : IMessage {
 
-	public StoresReceivedEvent(string desc, ObservableCollection<Store> stores, bool main)
+	public StoresReceivedEvent(string desc, ObservableCollection<Store> stores, bool main = false)
     {
         Description = desc;
         Stores = stores;

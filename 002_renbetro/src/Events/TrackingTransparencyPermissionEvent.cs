@@ -6,7 +6,7 @@ namespace renbetro.Events;
 public class TrackingTransparencyPermissionEvent : IMessage
 {
 
-	public TrackingTransparencyPermissionEvent(CrossATTStatus permission, bool mainThread)
+	public TrackingTransparencyPermissionEvent(CrossATTStatus permission, bool mainThread = false)
     {
         Permission = permission;
         IsOnMainThread = mainThread;

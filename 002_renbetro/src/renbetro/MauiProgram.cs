@@ -22,7 +22,9 @@ using renbetro.Features.Alerts.Views;
 using renbetro.Features.Alerts.ViewModels;
 using renbetro.Features.OnBoarding.ViewModels;
 using renbetro.Features.OnBoarding.Views;
+#if ANDROID
 using renbetro.Platforms.Android.Handlers;
+#endif
 using renbetro.Services.AdvertisementApi;
 using renbetro.Services.BarcodeSearch;
 using renbetro.Services.Employee;
@@ -38,10 +40,11 @@ using renbetro.Services.StoreInfo;
 using renbetro.Services.Storage;
 using renbetro.Services.VersionAppInfo;
 using renbetro.Services.WeeklyOffers;
-using renbetro.Services.Logging;
 using renbetro.Services.CloseApplication;
 using renbetro.Services.Language;
+#if ANDROID
 using renbetro.Handlers;
+#endif
 using renbetro.Customer.Shared.ViewModels;
 using Controls.UserDialogs.Maui;
 using ZXing.Net.Maui.Controls;
@@ -111,17 +114,19 @@ public static class MauiProgram
                 fonts.AddFont("payback-regular.ttf", "PaybackRegular");
                 fonts.AddFont("VerveineRegular.TTF", "SignPainter");
             })
+#if ANDROID
             .ConfigureMauiHandlers(handlers =>
             {
                 FormHandler.RemoveBorders();
                 handlers.AddHandler(typeof(HybridWebView), typeof(HybridWebViewHandler));
                 handlers.AddHandler(typeof(SearchBar), typeof(SearchBarHandler));
             })
+#endif
             .Services
                 .AddLogging(logging =>
                 {
                     logging.ClearProviders();
-                    logging.AddConsoleLogger();
+                    logging.AddConsole();
                 })
                 .AddSingleton<IStorageService, StorageService>()
                 .AddSingleton<IAppUserService, AppUserService>()
@@ -160,7 +165,6 @@ public static class MauiProgram
                 .AddTransient<LegalPage, SettingsPageViewModel>()
                 .AddTransientWithShellRoute<SettingsPage, SettingsPageViewModel>("SettingsPage")
                 .AddTransientWithShellRoute<WebViewPage, WebViewPageViewModel>("WebViewPage")
-                .AddTransientWithShellRoute<StoreDetailPage, StoreDetailPageViewModel>("StoreDetailPage")
                 // Coupon Center
                 .AddTransientWithShellRoute<CouponCenterPage, CouponCenterPageViewModel>("CouponCenterPage")
                 .AddTransientWithShellRoute<CouponDetailsPage, CouponDetailsPageViewModel>("CouponDetailsPage")
@@ -168,8 +172,8 @@ public static class MauiProgram
                 .AddTransient<ShoppingListOverviewPage, ShoppingListOverviewPageViewModel>()
                 .AddTransientWithShellRoute<ShoppingListPage, ShoppingListPageViewModel>("ShoppingListPage")
                 .AddTransient<WeeklyOffersPage, WeeklyOffersPageViewModel>()
-                .AddTransientWithShellRoute<WeeklyOffersOverviewPage, ViewModelBase>("WeeklyOffersOverviewPage")
-                .AddTransientWithShellRoute<ProductDetailsPage, ViewModelBase>("ProductDetailsPage")
+                .AddTransientWithShellRoute<WeeklyOffersOverviewPage, WeeklyOffersPageViewModel>("WeeklyOffersOverviewPage")
+                .AddTransientWithShellRoute<ProductDetailsPage>("ProductDetailsPage")
                 // Employee Tasks
                 .AddTransientWithShellRoute<AccountEmployeeScanPage, AccountEmployeeScanPageViewModel>("AccountEmployeeScanPage")
                 .AddTransientWithShellRoute<AccountEmployeeOverviewPage, AccountEmployeeOverviewPageViewModel>("AccountEmployeeOverviewPage");

@@ -1,4 +1,3 @@
-using renbetro.Base.Utils;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;

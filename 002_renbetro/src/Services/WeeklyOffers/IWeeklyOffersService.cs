@@ -10,6 +10,10 @@ public interface IWeeklyOffersService
 {
     public StoreCatalogService StoreCatalogInstance => StoreCatalogService.Instance;
 
+    CatalogService CatalogInstance { get; }
+
+    OffersService OffersInstance { get; }
+
     List<CatalogModel> Catalogs { get; set; }
 
     bool CurrentCatalogIsValid(Models.Catalog catalog);

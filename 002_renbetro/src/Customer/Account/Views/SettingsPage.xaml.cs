@@ -10,9 +10,11 @@ using renbetro.Features.OnBoarding.Views;
 using Microsoft.Maui.Graphics;
 using Real.AppAnalytics;
 using Application = Microsoft.Maui.Controls.Application;
+using System.Runtime.CompilerServices;
 
 namespace renbetro.Customer.Account.Views;
 
+[XamlFilePath("Customer/Account/Views/SettingsPage.xaml")]
 public partial class SettingsPage : BaseContentPage<SettingsPageViewModel>
 {
     private bool _isOnboarding;

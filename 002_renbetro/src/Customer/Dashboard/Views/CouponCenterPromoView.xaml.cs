@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
 using renbetro.Customer.Dashboard.Models;
+using renbetro.Features.CouponCenter.Views;
 
 
 namespace renbetro.Customer.Dashboard.Views;

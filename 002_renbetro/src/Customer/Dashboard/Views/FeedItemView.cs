@@ -29,13 +29,13 @@ public partial class FeedItemView : ContentView
         {
             FeedItemTitleLabel.FontFamily = feedItem.FeedItemTitleFont switch
             {
-                TeaserFont.pro => "ProBold",
-                TeaserFont.payback => "PaybackRegular",
-                TeaserFont.sign => "SignPainter",
+                TeaserFont.Inter => "ProBold",
+                TeaserFont.Payback => "PaybackRegular",
+                TeaserFont.Verveine => "SignPainter",
                 _ => "ProBold",
             };
 
-            if (feedItem.FeedItemTitleFont == TeaserFont.sign)
+            if (feedItem.FeedItemTitleFont == TeaserFont.Verveine)
                 FeedItemTitleLabel.FontSize = (int)feedItem.FeedItemTitleSize * 1.5;
             else
                 FeedItemTitleLabel.FontSize = (int)feedItem.FeedItemTitleSize;
@@ -55,22 +55,22 @@ public partial class FeedItemView : ContentView
 
         switch (feedItem.FeedItemFontColor)
         {
-            case TeaserFontColor.white:
+            case TeaserFontColor.Light:
                 FeedItemTitleLabel.TextColor = (Color)whiteFontColor;
                 FeedItemTextLabel.TextColor = (Color)whiteFontColor;
                 FeedItemAnnotationLabel.TextColor = (Color)whiteFontColor;
                 break;
-            case TeaserFontColor.black:
+            case TeaserFontColor.Dark:
                 FeedItemTitleLabel.TextColor = (Color)blackFontColor;
                 FeedItemTextLabel.TextColor = (Color)blackFontColor;
                 FeedItemAnnotationLabel.TextColor = (Color)blackFontColor;
                 break;
-            case TeaserFontColor.primary:
+            case TeaserFontColor.Brand:
                 FeedItemTitleLabel.TextColor = (Color)Application.Current.Resources["PrimaryColor"];
                 FeedItemTextLabel.TextColor = (Color)Application.Current.Resources["PrimaryColor"];
                 FeedItemAnnotationLabel.TextColor = (Color)Application.Current.Resources["PrimaryColor"];
                 break;
-            case TeaserFontColor.payback:
+            case TeaserFontColor.Payback:
                 FeedItemTitleLabel.TextColor = (Color)Application.Current.Resources["PaybackBlue"];
                 FeedItemTextLabel.TextColor = (Color)Application.Current.Resources["PaybackBlue"];
                 FeedItemAnnotationLabel.TextColor = (Color)Application.Current.Resources["PaybackBlue"];
@@ -82,7 +82,7 @@ public partial class FeedItemView : ContentView
                 break;
         }
 
-        if (feedItem.FeedItemTitleFont == TeaserFont.payback)
+        if (feedItem.FeedItemTitleFont == TeaserFont.Payback)
         {
             FeedItemTitleLabel.TextColor = (Color)paybackColor;
         }

@@ -1,4 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
+using EventBus.Maui;
+using renbetro.Events;
+using renbetro.Services.ShoppingList.Models;
 
 namespace renbetro.Customer.ShoppingList.Views;
 

@@ -7,7 +7,6 @@ using global::System.Linq;
 using global::System.Net.Http;
 using global::System.Threading;
 using global::System.Threading.Tasks;
-using global::AppBackend.Maui.Api;
 using global::Microsoft.Maui;
 using global::Microsoft.Maui.Controls;
 using global::Microsoft.Maui.Controls.PlatformConfiguration;

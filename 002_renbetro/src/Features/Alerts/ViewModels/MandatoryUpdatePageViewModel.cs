@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.Input;
 using renbetro.Base.ViewModels;
 using renbetro.Services.Storage;
 using Plugin.StoreReview;
-using Track = VelreVel.AppAnalytics.Maui.Track;
 
 namespace renbetro.Features.Alerts.ViewModels;
 

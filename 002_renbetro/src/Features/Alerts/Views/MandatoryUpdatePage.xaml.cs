@@ -2,7 +2,7 @@ using renbetro.Features.Alerts.ViewModels;
 
 namespace renbetro.Features.Alerts.Views;
 
-public partial class MandatoryUpdatePage
+public partial class MandatoryUpdatePage : renbetro.Base.Views.BaseContentPage<MandatoryUpdatePageViewModel>
 {
     public MandatoryUpdatePage(MandatoryUpdatePageViewModel viewModel) : base(viewModel)
     {

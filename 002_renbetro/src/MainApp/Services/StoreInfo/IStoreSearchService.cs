@@ -7,7 +7,7 @@ namespace renbetro.Services.StoreInfo
         /// <summary>
         /// Hold the last backend search context 
         /// </summary>
-        StoreSearchService StoreSearchBackendService { get; }
+        Real.StoreInfo.StoreSearchService StoreSearchBackendService { get; }
         /// <summary>
         /// Get the stores near gps
         /// </summary>

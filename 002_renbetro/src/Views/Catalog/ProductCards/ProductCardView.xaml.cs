@@ -1,6 +1,6 @@
 using EventBus.Maui;
 using renbetro.Events;
-using renbetro.Resources;
+using Strings = renbetro.Resources.Strings;
 using renbetro.Services.WeeklyOffers.Models;
 
 namespace renbetro.Customer.WeeklyOffers.Views;

@@ -37,6 +37,7 @@ namespace renbetro.Services.Configuration {
                 if (appConfig != null) {
                     CatalogConfig.Instance.OverrideConfig(appConfig.CatalogServiceBaseUrl);
                     StoreConfig.Instance.OverrideConfig(appConfig.StoreInfoServiceBaseUrl, $"{appConfig.StoreSearchServiceBaseUrl}/v4");
+                    if (!string.IsNullOrEmpty(appConfig.AaaSBaseUrl)) BarcodeSearch.Models.BarcodeSearchComponent.BaseAaasUrl = $"{appConfig.AaaSBaseUrl}/webservices/product/searchbyeanorname";
                 }
                 IsCheckingRemoteConfig = false;
             } catch (Exception ex) {

@@ -16,6 +16,8 @@ using renbetro.Services.WeeklyOffers.Models;
 using VelreVel.AppBackend.Model;
 using System.Collections.ObjectModel;
 using System.Globalization;
+using Category = renbetro.Services.WeeklyOffers.Models.Category;
+using GeofenceRegion = VelreVel.AppBackend.Model.GeofenceRegion;
 
 namespace renbetro.Services.Storage;
 

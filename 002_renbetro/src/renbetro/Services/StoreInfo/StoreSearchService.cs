@@ -1,7 +1,5 @@
-using BaseApi.Maui.Extensions;
 using EventBus.Maui;
 using Real.StoreInfo.Schemas.Search;
-using VelreVel.Tracking;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -3,7 +3,6 @@ using VelreVel.AppBackend.Api;
 using VelreVel.AppBackend.Events;
 using VelreVel.AppBackend.Events.Models;
 using VelreVel.AppBackend.Model;
-using VelreVel.Tracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;

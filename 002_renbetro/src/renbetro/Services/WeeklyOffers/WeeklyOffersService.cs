@@ -254,7 +254,7 @@ namespace renbetro.Services.WeeklyOffers
 
                 var allCategories = new List<Models.Category>();
 
-                var response = await _offersApi.GetCategories(QualaLia.Schemas.Offers.Categories.OfferCategoryType.Category, _storageService.MyStore.Bkz, LangCode);
+                var response = await _offersApi.GetCategories(QualaLia.Schemas.Offers.Categories.OfferCategoryType.Food, _storageService.MyStore.Bkz, LangCode);
                 if ((response != null) && (response.Stat.ToLower().Equals("ok")))
                 {
                     foreach (var cat in response.Result.Kategorien)
@@ -263,7 +263,7 @@ namespace renbetro.Services.WeeklyOffers
                     }
                 }
 
-                response = await _offersApi.GetCategories(QualaLia.Schemas.Offers.Categories.OfferCategoryType.Article, _storageService.MyStore.Bkz, LangCode);
+                response = await _offersApi.GetCategories(QualaLia.Schemas.Offers.Categories.OfferCategoryType.NonFood, _storageService.MyStore.Bkz, LangCode);
                 if ((response != null) && (response.Stat.ToLower().Equals("ok")))
                 {
                     foreach (var cat in response.Result.Kategorien)

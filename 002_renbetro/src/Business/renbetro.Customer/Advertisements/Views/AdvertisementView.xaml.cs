@@ -30,13 +30,13 @@ public partial class AdvertisementView : ContentView
 		{
 			switch (teaser.TitleFont)
 			{
-				case TeaserFont.Pro:
+				case TeaserFont.Inter:
 					TitleLabel.FontFamily = "ProBold";
 					break;
 				case TeaserFont.Payback:
 					TitleLabel.FontFamily = "PaybackRegular";
 					break;
-                case TeaserFont.SignPainter:
+                case TeaserFont.Verveine:
                     TitleLabel.FontFamily = "SignPainter";
                     break;
 				default:
@@ -45,7 +45,7 @@ public partial class AdvertisementView : ContentView
 			}
 
 
-			if (teaser.TitleFont == TeaserFont.SignPainter)
+			if (teaser.TitleFont == TeaserFont.Verveine)
             {
 				TitleLabel.FontSize = (int)teaser.TitleSize * 1.5;
 			}
@@ -58,12 +58,12 @@ public partial class AdvertisementView : ContentView
 		// font color needs defaults so it will be overwritten for each layout
 		switch (teaser.FontColor)
 		{
-			case TeaserFontColor.Black:
+			case TeaserFontColor.Dark:
 				TitleLabel.TextColor = (Color)Application.Current.Resources["TeaserDarkFontColor"];
 				TextLabel.TextColor = (Color)Application.Current.Resources["TeaserDarkFontColor"];
 				AnnotationLabel.TextColor = (Color)Application.Current.Resources["TeaserDarkFontColor"];
 				break;
-			case TeaserFontColor.White:
+			case TeaserFontColor.Light:
 				TitleLabel.TextColor = (Color)Application.Current.Resources["WhiteColor"];
 				TextLabel.TextColor = (Color)Application.Current.Resources["WhiteColor"];
 				AnnotationLabel.TextColor = (Color)Application.Current.Resources["WhiteColor"];

@@ -1,6 +1,8 @@
 using EventBus.Maui;
 using EventBus.Maui.Interfaces;
+#if ANDROID
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
+#endif
 using renbetro.Events;
 using renbetro.Features.Alerts.Views;
 using renbetro.Features.OnBoarding.ViewModels;
@@ -89,7 +91,9 @@ public partial class App : Application
         {
             try
             {
+#if ANDROID
                 Android.App.Application.Context.CacheDir.Delete();
+#endif
             }
             catch (Exception ex)
             {
@@ -203,9 +207,11 @@ public partial class App : Application
 
     private void RegisterDeeplinks()
     {
+#if ANDROID
         Microsoft.Maui.Controls.Application.Current?
             .SetAppIndexingProvider(
                 new AndroidAppIndexProvider(Platform.CurrentActivity));
+#endif
 
         var testing = 0;
         Assembly? _assembly = IntrospectionExtensions.GetTypeInfo(

@@ -8,7 +8,6 @@ using renbetro.Resources.Strings;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using renbetro.Services.Configuration;
-using renbetro.Services.DeepLink;
 using renbetro.Services.Identity;
 using renbetro.Services.Models;
 using renbetro.Services.WeeklyOffers.Models;
@@ -18,7 +17,6 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 using VelreVel.AppBackend.Api;
 using VelreVel.AppBackend.Model;
-using VelreVel.AppBackend.Model.Request;
 using Real.AppAnalytics;
 using Shiny;
 using Shiny.Locations;
@@ -28,6 +26,9 @@ using renbetro.Services.CouponCenter;
 using renbetro.Services.Notification;
 using renbetro.Services.Storage;
 using renbetro.Services.StoreInfo;
+using Category = renbetro.Services.WeeklyOffers.Models.Category;
+using GeofenceRegion = Shiny.Locations.GeofenceRegion;
+using GeofenceState = VelreVel.AppBackend.Model.GeofenceState;
 
 namespace renbetro.Services.Manager;
 
@@ -406,7 +407,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Entered: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.ENTERED);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Entered);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceEntered, new Dictionary<string, string>
             {
@@ -425,7 +426,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Exited: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.EXITED);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Exited);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceExited, new Dictionary<string, string>
             {
@@ -444,7 +445,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Lingered: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.LINGERING);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Linger);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceLingered, new Dictionary<string, string>
             {
@@ -455,6 +456,20 @@ public class ServiceManager : IServiceManager
         {
             Track.Exception(tag, e);
         }
+    }
+
+    public IEnumerable<VelreVel.AppBackend.Model.GeofenceRegion> GetAllGeofences()
+    {
+        string tag = this + ".GetAllGeofences";
+        try
+        {
+            return Task.Run(() => _geofenceApi.GetGeofences()).Result;
+        }
+        catch (Exception e)
+        {
+            Track.Exception(tag, e);
+        }
+        return null;
     }
     #endregion
 

@@ -22,7 +22,6 @@ using Plugin.StoreReview;
 using renbetro.Services.Models;
 using renbetro.Features.Alerts.Views;
 using renbetro.Base.ViewModels;
-using renbetro.Base.Styles;
 using renbetro.Customer.StoreDetail;
 using VelreVel.AppBackend.Model;
 using EventBus.Maui.Interfaces;
@@ -175,7 +174,7 @@ namespace renbetro.Customer.Shared.ViewModels
                     status = await Permissions.RequestAsync<Permissions.Camera>();
                     if (status != PermissionStatus.Granted)
                     {
-                        Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"]);
+                        Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
                     }
                 }
                 #endregion
@@ -188,7 +187,7 @@ namespace renbetro.Customer.Shared.ViewModels
                         status = await Permissions.RequestAsync<Permissions.Camera>();
                         if(status != PermissionStatus.Granted)
                         {
-                            Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"]);
+                            Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
                         }
                     }
                     else
@@ -384,7 +383,7 @@ namespace renbetro.Customer.Shared.ViewModels
 
                 SetMarketType();
 
-                Toast.MakeText((string)Application.Current.Resources["AppShellToastWelcomeText"] + " " + MyStore.Name + "!");
+                Toast.MakeText((string)Application.Current.Resources["AppShellToastWelcomeText"] + " " + MyStore.Name + "!", CommunityToolkit.Maui.Core.ToastDuration.Short);
             }
             catch (Exception ex)
             {

@@ -1,33 +1,7 @@
-using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
-using renbetro.Base.Popup;
 using renbetro.Base.Views;
 using renbetro.Customer.Dashboard.ViewModels;
-using renbetro.Utils;
-using renbetro.ViewModels;
-using SyvaTia.Customer.Dashboard.ViewModels;
-using SyvaTia.Customer.Dashboard.Views;
-using RealAppAnaytics.Maui;
-using SkiaSharp;
-using SkiaSharp.Views.Maui;
-using Crowdin.Maui;
-using RealAppAnaytics.Maui.AppAnalytics;
-using RealAppAnaytics.Maui.AppAnalytics.Enums;
 using VelreVel.AppBackend.Model;
-using AppBackend;
-using RealStoreInfo.Maui.Places.Views;
-using RealStoreInfo.Maui.Value_Objects;
-using ReaWeb.Maui.Views;
-using RealCart.Maui.Archiv.ViewModels;
-using RealCart.Maui.Archiv.Views;
-using RealCart.Maui.Merkzettel.ViewModels;
-using RealCart.Maui.Merkzettel.Views;
-using RealCart.Maui.PrepaidCart;
-using RealCart.Maui.PrepaidCart.ViewModels;
-using reaCustomer.Base.Pages;
-using RealCart.Maui.Cart.Views;
-using RealCart.Maui.SearchPage.ViewModels;
-using QualaLia.Maui;
 
 namespace renbetro.Customer.Dashboard.Views;
 
@@ -36,10 +10,12 @@ namespace renbetro.Customer.Dashboard.Views;
 /// </summary>
 public partial class DashboardPage : BaseContentPage<DashboardPageViewModel>
 {
+#if false // another app's handler (RealCart Merkzettel): kept, not built
     private void OnMerkzettelViewDeleteSwiped(RealCart.Maui.Merkzettel.Model.Merkzettel x)
     {
         ViewModel.RemoveMerkzettelelement(x);
     }
+#endif
 
     /// <summary>
     /// Builds the additional content links of the current feed item and the close control.

@@ -1,7 +1,5 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Maui.Graphics;
-using renbetro.Base.Services;
-using renbetro.Base.Services.AppEvents;
 using renbetro.Base.ViewModels;
 using renbetro.Base.Views;
 using renbetro.Customer.StoreDetail.ViewModels;

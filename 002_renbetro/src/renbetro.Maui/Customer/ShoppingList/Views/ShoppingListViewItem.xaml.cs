@@ -4,7 +4,7 @@ using renbetro.Services.ShoppingList.Models;
 
 namespace renbetro.Customer.ShoppingList.Views;
 
-public partial class ShoppingListViewItem
+public partial class ShoppingListViewItem : ContentView
 {
     /// <summary>
     /// Constructor of the shopping list viewitem

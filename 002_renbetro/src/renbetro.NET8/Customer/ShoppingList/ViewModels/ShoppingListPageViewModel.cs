@@ -5,6 +5,7 @@ using renbetro.Base;
 using renbetro.Base.ViewModels;
 using renbetro.Events;
 using renbetro.Resources.Strings;
+using AppResources = renbetro.Resources.Languages.Translations;
 using renbetro.Services.ShoppingList;
 using EventBus.Maui;
 using EventBus.Maui.Interfaces;

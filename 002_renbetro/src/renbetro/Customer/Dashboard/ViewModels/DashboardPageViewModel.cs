@@ -540,7 +540,7 @@ namespace renbetro.Customer.Dashboard.ViewModels
                     { Resources.Strings.CustomEventProperties.NewsfeedItemId ?? "", feedItem.Id }
                 });
 
-                if (feedItem.FeedItemType == FeedItemType.BrowserLink)
+                if (feedItem.FeedItemType == FeedItemType.WebLink)
                 {
                     Analytics.Instance.OnNavigateTo($"Browser: {feedItem.LinkUrl}", $"{feedItem.FeedItemText}");
                     if (!string.IsNullOrEmpty(feedItem.LinkUrl))

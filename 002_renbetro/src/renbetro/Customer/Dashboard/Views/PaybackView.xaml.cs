@@ -1,8 +1,6 @@
 using System;
-using renbetro.domainservice;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using Track = renbetro.Base.AppTracking;
 
 namespace renbetro.Customer.Dashboard.Views
 {

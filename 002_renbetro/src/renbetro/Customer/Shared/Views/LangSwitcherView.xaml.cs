@@ -1,4 +1,3 @@
-using AppBackend.Events;
 using EventBus.Maui.Interfaces;
 using CommunityToolkit.Mvvm.DependencyInjection;
 using renbetro.Services.Language;
@@ -30,7 +29,7 @@ public partial class LangSwitcherView : ContentView
 
         try
         {
-            string lang = DynamicResourcesLoader.CurrentCulture.TwoLetterISOLanguageName;
+            string lang = languageService.CurrentCulture.TwoLetterISOLanguageName;
 
             FlagIcon.Source = $"flag_{lang.ToLower()}.png";
 
@@ -90,7 +89,7 @@ public partial class LangSwitcherView : ContentView
                 Shell.Current.FlyoutIsPresented = false;
             }
 
-            Shell.Current.GoToAsync(nameof(Shared.Views.LangSwitcherPage));
+            Shell.Current.GoToAsync(nameof(Language.Views.LangSwitcherPage));
         }
         catch (Exception exc)
         {

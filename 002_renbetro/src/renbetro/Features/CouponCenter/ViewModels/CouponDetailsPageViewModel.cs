@@ -36,13 +36,13 @@ namespace renbetro.Features.CouponCenter.ViewModels
                 CouponItem = couponListItem;
 
                 // Set default disclaimers
-                if (CouponItem.CouponType == CouponType.FreebeeCoupon)
+                if (CouponItem.CouponType == CouponType.pbGeneric)
                 {
                     DisclaimerText1 = (string)Microsoft.Maui.Controls.Application.Current.Resources["ViewsCouponDetailsPagePbGenericDisclaimerText1"];
                     DisclaimerText2 = (string)Microsoft.Maui.Controls.Application.Current.Resources["ViewsCouponDetailsPagePbGenericDisclaimerText2"];
                     DisclaimerText3 = (string)Microsoft.Maui.Controls.Application.Current.Resources["ViewsCouponDetailsPagePbGenericDisclaimerText3"];
                 }
-                else if (CouponItem.CouponType == CouponType.BlackWeekCoupon)
+                else if (CouponItem.CouponType == CouponType.pbCategory)
                 {
                     DisclaimerText1 = (string)Microsoft.Maui.Controls.Application.Current.Resources["ViewsCouponDetailsPagePbCategoryDisclaimerText1"];
                     DisclaimerText2 = (string)Microsoft.Maui.Controls.Application.Current.Resources["ViewsCouponDetailsPagePbCategoryDisclaimerText2"];

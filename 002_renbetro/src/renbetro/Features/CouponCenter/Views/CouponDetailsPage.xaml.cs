@@ -1,4 +1,14 @@
 using CommunityToolkit.Mvvm.DependencyInjection;
+using Plugin.Maui.ScreenBrightness;
+using renbetro.Base.Views;
+using renbetro.Features.CouponCenter.ViewModels;
+using renbetro.Services.CouponCenter.Models;
+using renbetro.Services.Language;
+using CommunityToolkit.Maui.Behaviors;
+using CommunityToolkit.Maui.Core;
+using Real.AppAnalytics;
+using renbetro.Resources.Strings;
+using AppResources = renbetro.Resources.Languages.Translations;
 
 namespace renbetro.Features.CouponCenter.Views;
 

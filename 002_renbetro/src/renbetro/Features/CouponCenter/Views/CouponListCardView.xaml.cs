@@ -6,7 +6,7 @@ using Microsoft.Maui.Devices;
 
 namespace renbetro.Features.CouponCenter.Views;
 
-public partial class CouponListCardView
+public partial class CouponListCardView : ContentView
 {
     ICouponCenterService _couponCenterService;
     ILanguageService _languageService;

@@ -1,3 +1,14 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.DependencyInjection;
+using CommunityToolkit.Mvvm.Input;
+using renbetro.Base;
+using renbetro.Base.ViewModels;
+using renbetro.Customer.Account.ViewModels;
+using renbetro.Customer.Account.Views;
+using renbetro.Services.Configuration;
+using renbetro.Services.Notification;
+using AppAnalytics = Real.AppAnalytics;
+
 namespace renbetro.Features.OnBoarding.ViewModels;
 
 public partial class PermissionsPageViewModel : ViewModelBase

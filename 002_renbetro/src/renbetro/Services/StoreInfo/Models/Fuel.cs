@@ -1,4 +1,3 @@
-using VelreVel.Tracking;
 using System;
 using System.Text.Json.Serialization;
 

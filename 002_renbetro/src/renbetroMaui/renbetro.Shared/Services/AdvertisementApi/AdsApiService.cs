@@ -1,7 +1,6 @@
 using VelreVel.AppBackend.Api;
 using VelreVel.AppBackend.Events;
 using VelreVel.AppBackend.Events.Models;
-using VelreVel.AppBackend.Exceptions;
 using VelreVel.AppBackend.Model;
 using EventBus.Maui.Interfaces;
 using EventBus.Maui;

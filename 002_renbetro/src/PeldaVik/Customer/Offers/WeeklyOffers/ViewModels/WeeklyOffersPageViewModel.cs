@@ -27,6 +27,7 @@ using Real.AppAnalytics;
 using VelreVel.AppBackend.Model;
 using renbetro.Resources.Strings;
 using renbetro.Services.Manager;
+using Category = renbetro.Services.WeeklyOffers.Models.Category;
 
 namespace renbetro.Customer.WeeklyOffers.ViewModels;
 
@@ -105,7 +106,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
     private Catalog currentCatalog;
     
     [ObservableProperty] 
-    private Advertisements currentAdvertisements;
+    private Services.AdvertisementApi.Models.Advertisements currentAdvertisements;
     
     [ObservableProperty] 
     private AdvertisementModel currentAdvertisement;
@@ -559,7 +560,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
                         var adModel = new AdvertisementModel
                         {
-                            Layout = FeedItemLayoutVariant.Large,
+                            Layout = FeedItemLayoutVariant.TextBelow,
                             ImageUrl = SelectedCategory.MobileAdImage,
                         };
 
@@ -644,7 +645,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
             if (currentAdItem == null) return;
          
-            if (currentAdItem.FeedItemType == FeedItemType.Website)
+            if (currentAdItem.FeedItemType == FeedItemType.WebLink)
             {
                 Analytics.Instance.OnNavigateTo($"Browser: {currentAdItem.Link}", currentAdItem.Position);                
                 
@@ -739,7 +740,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
         try
         {
-            Advertisements advertisements = obj.AdsReceivedData;
+            Services.AdvertisementApi.Models.Advertisements advertisements = new(obj.AdsReceivedData);
             
             Analytics.Instance.OnNavigateTo($"GoBack", null);
             

@@ -43,7 +43,7 @@ public partial class LegalPage : BaseContentPage<SettingsPageViewModel>
         }
         catch (Exception e)
         {
-            _ = Track.Exception(tag, e);
+            Track.Exception(tag, e);
         }
     }
     
@@ -89,7 +89,7 @@ public partial class LegalPage : BaseContentPage<SettingsPageViewModel>
         }
         catch (Exception e)
         {
-            _ = Track.Exception(tag, e);
+            Track.Exception(tag, e);
         }
     }
 
@@ -106,7 +106,7 @@ public partial class LegalPage : BaseContentPage<SettingsPageViewModel>
         }
         catch (Exception exception)
         {
-            _ = Track.Exception(tag, exception);
+            Track.Exception(tag, exception);
         }
     }
 
@@ -119,7 +119,7 @@ public partial class LegalPage : BaseContentPage<SettingsPageViewModel>
         }
         catch (Exception exception)
         {
-            _ = Track.Exception(tag, exception);
+            Track.Exception(tag, exception);
         }
     }
 
@@ -166,7 +166,7 @@ public partial class LegalPage : BaseContentPage<SettingsPageViewModel>
         }
         catch (Exception exception)
         {
-            _ = Track.Exception(tag, exception);
+            Track.Exception(tag, exception);
         }
     }
 

@@ -1,6 +1,5 @@
 using System.Net;
 using RenbeTro.BaseApi.Abstractions;
-using renbetro.Services.BarcodeSearch.Apis;
 using Polly;
 using Refit;
 

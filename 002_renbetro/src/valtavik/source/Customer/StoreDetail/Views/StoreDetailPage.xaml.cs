@@ -1,13 +1,9 @@
 using Microsoft.Maui.Controls;
 using renbetro.Base;
 using renbetro.Base.Views;
-using renbetro.Customer.DetailCoupon.Views;
-using renbetro.Customer.DetailProduct.ViewModels;
 using renbetro.Customer.StoreDetail.ViewModels;
 using renbetro.Resources;
 using renbetro.Services.StoreInfo.Models;
-using RealStoreInfo.Maui.Models;
-using RealStoreInfo.Maui.Services;
 using Sentry.Protocol;
 
 namespace renbetro.Customer.StoreDetail.Views

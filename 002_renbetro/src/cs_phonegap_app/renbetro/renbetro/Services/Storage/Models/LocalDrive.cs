@@ -7,6 +7,8 @@ using renbetro.Services.ShoppingList.Models;
 using renbetro.Services.StoreInfo.Models;
 using renbetro.Services.WeeklyOffers.Models;
 using VelreVel.AppBackend.Model;
+using Category = renbetro.Services.WeeklyOffers.Models.Category;
+using GeofenceRegion = VelreVel.AppBackend.Model.GeofenceRegion;
 
 namespace renbetro.Services.Storage.Models;
 

@@ -1,5 +1,0 @@
-namespace renbetro.Customer.Account.Views;
-
-public partial class SettingsPage
-{
-}

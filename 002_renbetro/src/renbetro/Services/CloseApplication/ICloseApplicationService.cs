@@ -1,0 +1,6 @@
+namespace renbetro.Services.CloseApplication {
+    public interface ICloseApplicationService
+    {
+        void CloseApplication();
+    }
+}

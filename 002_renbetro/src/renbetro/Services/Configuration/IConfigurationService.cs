@@ -1,0 +1,9 @@
+using renbetro.Services.Configuration.Models;
+
+namespace renbetro.Services.Configuration {
+    public interface IConfigurationService {
+        Settings Configuration { get; }
+
+        Task<bool> GetRemoteConfig();
+    }
+}

@@ -1,0 +1,6 @@
+namespace renbetro.Services.AdvertisementApi;
+
+public interface IAdsApiService
+{
+    void GetAds();
+}
