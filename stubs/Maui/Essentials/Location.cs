@@ -7,6 +7,12 @@ namespace Microsoft.Maui.Devices.Sensors
 {
     public enum DistanceUnits { Kilometers, Miles }
 
+    public static class LocationExtensions
+    {
+        public static double CalculateDistance(this Location locationStart, Location locationEnd, DistanceUnits units)
+            => Location.CalculateDistance(locationStart, locationEnd, units);
+    }
+
     public class Location
     {
         public Location() { }

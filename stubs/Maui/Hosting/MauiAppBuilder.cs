@@ -21,7 +21,10 @@ namespace Microsoft.Maui.Hosting
 
     public sealed class MauiApp : IDisposable
     {
-        internal MauiApp(IServiceProvider services) { Services = services; }
+        internal MauiApp(IServiceProvider services) { Services = services; Current = this; }
+
+        /// <summary>The app built last (the running one): pages for routes and templates are created through its services.</summary>
+        public static MauiApp Current { get; private set; }
 
         public IServiceProvider Services { get; }
 
