@@ -167,10 +167,10 @@ public static class MauiProgram
                 .AddTransientWithShellRoute<WebViewPage, WebViewPageViewModel>("WebViewPage")
                 // Coupon Center
                 .AddTransientWithShellRoute<CouponCenterPage, CouponCenterPageViewModel>("CouponCenterPage")
-                .AddTransientWithShellRoute<CouponDetailsPage, CouponDetailsPageViewModel>("CouponDetailsPage")
+                .AddTransient<CouponDetailsPageViewModel>()
                 // Shopping List
                 .AddTransient<ShoppingListOverviewPage, ShoppingListOverviewPageViewModel>()
-                .AddTransientWithShellRoute<ShoppingListPage, ShoppingListPageViewModel>("ShoppingListPage")
+                .AddTransient<ShoppingListPageViewModel>()
                 .AddTransient<WeeklyOffersPage, WeeklyOffersPageViewModel>()
                 .AddTransientWithShellRoute<WeeklyOffersOverviewPage, WeeklyOffersPageViewModel>("WeeklyOffersOverviewPage")
                 .AddTransientWithShellRoute<ProductDetailsPage>("ProductDetailsPage")

@@ -21,6 +21,14 @@ namespace CommunityToolkit.Maui
             where TView : BindableObject where TViewModel : class
             => services.AddSingleton<TView>().AddSingleton<TViewModel>();
 
+        public static IServiceCollection AddTransientWithShellRoute<TView>(this IServiceCollection services, string route)
+            where TView : NavigableElement
+        {
+            services.AddTransient<TView>();
+            Routing.RegisterRoute(route, typeof(TView));
+            return services;
+        }
+
         public static IServiceCollection AddTransientWithShellRoute<TView, TViewModel>(this IServiceCollection services, string route)
             where TView : NavigableElement where TViewModel : class
         {

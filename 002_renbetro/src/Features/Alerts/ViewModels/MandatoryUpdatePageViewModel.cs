@@ -18,6 +18,7 @@ public partial class MandatoryUpdatePageViewModel : ViewModelBase
         UpdateDescriptionLabelText = "";
 
         var info = _storageService.VersionInfoDetails;
+        if (info == null) return;
         VersionLabelText = $"v. {info.VersionNumber}";
         UpdateDescriptionLabelText = info.ReleaseNotes;
     }

@@ -22,7 +22,7 @@ namespace renbetro.Employee.Account.ViewModels
         [ObservableProperty]
         private EmployeeData accountEmployeeData;
 
-        public string EmployeeFullName => $"{AccountEmployeeData.Lastname}, {AccountEmployeeData.Firstname}";
+        public string EmployeeFullName => AccountEmployeeData == null ? string.Empty : $"{AccountEmployeeData.Lastname}, {AccountEmployeeData.Firstname}";
         #endregion
 
         public AccountEmployeeOverviewPageViewModel(IEmployeeService employeeService)
