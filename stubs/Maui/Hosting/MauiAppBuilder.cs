@@ -15,16 +15,19 @@ namespace Microsoft.Maui.Hosting
         public MauiApp Build()
         {
             Services.AddSingleton<IConfiguration>(Configuration);
-            return new MauiApp(Services.BuildServiceProvider());
+            var app = new MauiApp(Services.BuildServiceProvider());
+            if (Services.Any(d => d.ServiceType == typeof(Controls.Application)))
+                MauiApp.Current = app;
+            return app;
         }
     }
 
     public sealed class MauiApp : IDisposable
     {
-        internal MauiApp(IServiceProvider services) { Services = services; Current = this; }
+        internal MauiApp(IServiceProvider services) { Services = services; }
 
-        /// <summary>The app built last (the running one): pages for routes and templates are created through its services.</summary>
-        public static MauiApp Current { get; private set; }
+        /// <summary>The running app (the one built with UseMauiApp): pages for routes and templates are created through its services.</summary>
+        public static MauiApp Current { get; internal set; }
 
         public IServiceProvider Services { get; }
 

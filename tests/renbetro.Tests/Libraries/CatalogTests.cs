@@ -35,7 +35,9 @@ public class CatalogTests(AppFixture app)
     public async Task Catalogue_pages_with_their_offers()
     {
         await Lib.PointLibraries();
-        await Lib.Next<EventArgs>(CatalogService.Instance, nameof(CatalogService.CatalogDataReady), () => CatalogService.Instance.LoadCatalogData("4021"));
+        // the app listens to the same singletons and may answer first: wait for the library's own pages with their offers
+        CatalogService.Instance.LoadCatalogData("4021");
+        await Lib.Until(() => CatalogService.Instance.Catalogs?.Any(c => c.Kind == CatalogType.StoreCatalog && c.Pages.All(p => p.Products != null)) == true);
         var leaflet = CatalogService.Instance.Catalogs.Single(c => c.Kind == CatalogType.StoreCatalog);
         Assert.Equal([2, 3, 3, 3], leaflet.Pages.Select(p => p.Products.Count));
         Assert.Equal("Rinderhackfleisch", leaflet.Pages[1].Products[0].Titel);
