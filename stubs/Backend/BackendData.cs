@@ -112,7 +112,7 @@ public sealed class BackendData
         var r = (JsonObject)Out(o, lang, host);
         r["href"] = $"{host}/realangebote/kategorien/{S(o["kategorie"])}/angebote.json";
         r["typ"] = S(Category(S(o["kategorie"]))?["typ"]);
-        foreach (var key in new[] { "bildstandard", "bildmobil", "bildmobil_small" }) r[key] = $"{host}/images/offers/{S(o["id"])}.png";
+        foreach (var key in new[] { "bildstandard", "bildextra", "bildslider", "bildmobil", "bildmobil_small" }) r[key] = $"{host}/images/offers/{S(o["id"])}.png";
         r["kw"] = ISOWeek.GetWeekOfYear(Monday).ToString();
         r["jahr"] = ISOWeek.GetYear(Monday).ToString();
         return r;

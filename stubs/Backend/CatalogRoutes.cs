@@ -85,7 +85,7 @@ static class CatalogRoutes
             ["imagesBaseURL"] = $"{host}/images/leaflets/", ["imagesFilePreFix"] = prefix, ["imagesFilePostFix"] = ".png", ["imagesFileSize"] = "600x800",
             ["imageIntroURL"] = $"{host}/images/leaflets/{prefix}0.png", ["webUrl"] = $"{host}/images/leaflets/{prefix}0.png", ["week"] = week
         };
-        foreach (var (key, day) in new[] { ("validFrom", monday), ("validUntil", monday.AddDays(6)), ("displayFrom", monday.AddDays(-1)), ("displayUntil", monday.AddDays(6)) })
+        foreach (var (key, day) in new[] { ("validFrom", monday), ("validUntil", monday.AddDays(7).AddSeconds(-1)), ("displayFrom", monday.AddDays(-1)), ("displayUntil", monday.AddDays(6)) })
         {
             f[key + "Date"] = Date(day);
             f[key + "Week"] = ISOWeek.GetWeekOfYear(day).ToString();

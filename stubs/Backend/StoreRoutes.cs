@@ -66,7 +66,7 @@ static class StoreRoutes
             ["bkz"] = S(s["bkz"]), ["mms_bkz"] = S(s["bkz"]), ["region_vr"] = S(s["region"]), ["region_d"] = S(s["region"]), ["region_regional"] = S(s["region"]),
             ["telefax"] = fax[^1], ["strasse"] = S(s["street"]), ["plz"] = S(s["zip"]), ["ort"] = S(s["city"]), ["vorwahl"] = phone[0],
             ["breite"] = Number(Num(s["lat"])), ["laenge"] = Number(Num(s["lng"])), ["telefon"] = phone[^1], ["name"] = S(s["name"]),
-            ["markt"] = S(s["name"]), ["markt_anzeige"] = B(s["closed"]) ? "0" : "1", ["telefon_vw"] = phone[0], ["telefax_vw"] = fax[0],
+            ["markt"] = S(s["name"]), ["markt_anzeige"] = B(s["closed"]) ? "0" : "1", ["telefon_vw"] = $"({phone[0]}) {phone[^1]}", ["telefax_vw"] = fax[0],
             ["oeffnung"] = B(s["closed"]) ? "geschlossen" : open, ["oeffnung_einzeltage_json"] = days.ToJsonString(), ["oeffnung_einzeltage"] = days,
             ["kraftstoffe"] = fuels, ["sonderoeffnungszeiten"] = new JsonArray()
         };
@@ -104,7 +104,7 @@ static class StoreRoutes
             petrol = new JsonObject
             {
                 ["id"] = $"ts-{bkz}", ["street"] = street, ["city"] = S(s["city"]), ["postcode"] = S(s["zip"]),
-                ["fuel"] = new JsonArray(f.Select(p => (JsonNode)new JsonObject { ["name"] = p.Key, ["timestamp"] = stamp, ["value"] = S(p.Value) }).ToArray())
+                ["fuel"] = new JsonArray(f.Select(p => (JsonNode)new JsonObject { ["name"] = p.Key, ["timestamp"] = stamp, ["value"] = S(p.Value).Replace(".", "") }).ToArray())
             };
         }
         return new JsonObject

@@ -153,7 +153,7 @@ namespace Microsoft.Maui.Controls
         public void SendResume() { foreach (var w in windows) w.Page?.SendAppearing(); OnResume(); }
         public void SendOnAppLinkRequestReceived(Uri uri) => OnAppLinkRequestReceived(uri);
 
-        public void Quit() => Console.WriteLine("[Application] Quit");
+        public void Quit() => DeviceRequests.Add("Application Quit");
     }
 
     public class AppThemeChangedEventArgs : EventArgs

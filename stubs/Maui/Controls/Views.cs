@@ -267,6 +267,9 @@ namespace Microsoft.Maui.Controls
         public WebViewSource Source { get => (WebViewSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
         public event EventHandler<WebNavigatedEventArgs> Navigated;
 
+        /// <summary>The loaded page went on to another address by itself (a redirect): raises Navigated for it.</summary>
+        public void SendNavigated(string url) => Navigated?.Invoke(this, new WebNavigatedEventArgs(WebNavigationEvent.NewPage, url, url, WebNavigationResult.Success));
+
         public Task<string> EvaluateJavaScriptAsync(string script)
         {
             Console.WriteLine($"[WebView] script: {script}");

@@ -10,7 +10,7 @@ namespace Microsoft.Maui.ApplicationModel
         public static string VersionString => "5.0.0";
         public static string BuildString => "500";
         public static AppTheme RequestedTheme => AppTheme.Light;
-        public static void ShowSettingsUI() => Console.WriteLine("[AppInfo] ShowSettingsUI");
+        public static void ShowSettingsUI() => DeviceRequests.Add("ShowSettingsUI");
     }
 }
 

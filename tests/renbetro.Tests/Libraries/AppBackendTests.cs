@@ -18,7 +18,7 @@ public class AppBackendTests(AppFixture app)
     {
         var ads = Lib.Api<AdsApiInterface>();
         Task<AdEventArgs> Ads(string bkz, string position, string lang) =>
-            Lib.Next<AdEventArgs>(Events.Advertisements, nameof(AdEvents.RequestComplete), () => ads.GetAdsForPosition(bkz, position, lang));
+            Lib.Next<AdEventArgs>(Events.Advertisements, nameof(AdEvents.RequestComplete), () => ads.GetAdsForPosition(bkz, position, lang), ads);
 
         var e = await Ads("4021", "offers", "en-GB");
         Assert.Equal(["AD1", "AD2"], e.Items.Select(a => a.Id));
@@ -48,7 +48,7 @@ public class AppBackendTests(AppFixture app)
     public async Task App_user_by_id_number_request_create_update()
     {
         var api = Lib.Api<AppUserApiInterface>();
-        Task<AppUserEventArgs> Request(Func<Task> call) => Lib.Next<AppUserEventArgs>(Events.AppUser, nameof(AppUserApiEvents.RequestComplete), call);
+        Task<AppUserEventArgs> Request(Func<Task> call) => Lib.Next<AppUserEventArgs>(Events.AppUser, nameof(AppUserApiEvents.RequestComplete), call, api);
 
         Assert.Equal("Max", (await Request(() => api.GetUserById("u-1001"))).User.FirstName);
         Assert.Equal("u-1001", api.UserData.Id);
@@ -66,7 +66,7 @@ public class AppBackendTests(AppFixture app)
         Assert.Equal("Lea", created.FirstName);
         Assert.True(app.Data.Users.ContainsKey(created.Id));
         created.LastName = "Neumann";
-        var updated = await Lib.Next<AppUserEventArgs>(Events.AppUser, nameof(AppUserApiEvents.OperationComplete), () => api.UpdateUser(created));
+        var updated = await Lib.Next<AppUserEventArgs>(Events.AppUser, nameof(AppUserApiEvents.OperationComplete), () => api.UpdateUser(created), api);
         Assert.True(updated.IsSuccess);
         Assert.Equal("Neumann", (string)app.Data.Users[created.Id]["lastName"]);
     }
@@ -75,8 +75,8 @@ public class AppBackendTests(AppFixture app)
     public async Task Coupons_list_count_view_and_campaign_activation()
     {
         var api = Lib.Api<CouponApiInterface>();
-        Task<CouponDetailsEventArgs> List(string lang) => Lib.Next<CouponDetailsEventArgs>(Events.Coupon, nameof(CouponApiEvents.RequestComplete), () => api.GetCoupons("u-1002", lang));
-        Task<CouponsAvailableEventArgs> Count(string user) => Lib.Next<CouponsAvailableEventArgs>(Events.Coupon, nameof(CouponApiEvents.AvailableRequestComplete), () => api.HasCoupons(user));
+        Task<CouponDetailsEventArgs> List(string lang) => Lib.Next<CouponDetailsEventArgs>(Events.Coupon, nameof(CouponApiEvents.RequestComplete), () => api.GetCoupons("u-1002", lang), api);
+        Task<CouponsAvailableEventArgs> Count(string user) => Lib.Next<CouponsAvailableEventArgs>(Events.Coupon, nameof(CouponApiEvents.AvailableRequestComplete), () => api.HasCoupons(user), api);
 
         var coupons = (await List("en")).Coupons;
         Assert.Equal(["C100", "C101"], coupons.Select(c => c.Id));
@@ -111,7 +111,7 @@ public class AppBackendTests(AppFixture app)
     public async Task Feed_and_translated_feed_for_a_store_and_dates()
     {
         var api = Lib.Api<FeedApiInterface>();
-        Task<FeedEventArgs> Feed(Func<Task> call) => Lib.Next<FeedEventArgs>(Events.Feed, nameof(FeedApiEvents.RequestComplete), call);
+        Task<FeedEventArgs> Feed(Func<Task> call) => Lib.Next<FeedEventArgs>(Events.Feed, nameof(FeedApiEvents.RequestComplete), call, api);
         var today = DateTime.Today;
 
         var items = (await Feed(() => api.GetFeed("4106", today, today))).Items;
@@ -144,7 +144,7 @@ public class AppBackendTests(AppFixture app)
     {
         var api = Lib.Api<NoticeApiInterface>();
         Task<AppNoticeEventArgs> Notice(string platform) =>
-            Lib.Next<AppNoticeEventArgs>(Events.AppNotice, nameof(NoticeApiEvents.RequestComplete), () => api.GetNotice("com.example.mobileapp", platform));
+            Lib.Next<AppNoticeEventArgs>(Events.AppNotice, nameof(NoticeApiEvents.RequestComplete), () => api.GetNotice("com.example.mobileapp", platform), api);
 
         var e = await Notice("Android");
         Assert.True(e.IsAvailable);
@@ -177,7 +177,7 @@ public class AppBackendTests(AppFixture app)
     public async Task Push_user_crud_and_onesignal_send()
     {
         var api = Lib.Api<PushApiInterface>();
-        Task<PushUserReceivedEventArgs> Get() => Lib.Next<PushUserReceivedEventArgs>(Events.Push, nameof(PushApiEvents.PushUserReceived), () => api.GetPushUser("p-1"));
+        Task<PushUserReceivedEventArgs> Get() => Lib.Next<PushUserReceivedEventArgs>(Events.Push, nameof(PushApiEvents.PushUserReceived), () => api.GetPushUser("p-1"), api);
 
         await api.AddPushUser(new RegisteredPushUser { Id = "p-1", OneSignalPlayerId = "os-p1", AppUserId = "u-1001", Platform = "Android" });
         Assert.Equal("os-p1", (await Get()).PushUser.OneSignalPlayerId);
@@ -197,7 +197,7 @@ public class AppBackendTests(AppFixture app)
     public async Task All_stores_and_one_store()
     {
         var api = Lib.Api<StoresApiInterface>();
-        Task<StoreEventArgs> Stores(Func<Task> call) => Lib.Next<StoreEventArgs>(Events.Stores, nameof(StoreEvents.RequestComplete), call);
+        Task<StoreEventArgs> Stores(Func<Task> call) => Lib.Next<StoreEventArgs>(Events.Stores, nameof(StoreEvents.RequestComplete), call, api);
 
         var all = await Stores(api.GetAllStores);
         Assert.Equal(["4021", "4106", "4705", "1011"], all.Items.Select(s => s.StoreId));
@@ -212,13 +212,13 @@ public class AppBackendTests(AppFixture app)
     {
         var api = Lib.Api<VersionApiInterface>();
         Task<VersionReceivedEventArgs> Latest(string platform) =>
-            Lib.Next<VersionReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.LatestVersionReceived), () => api.GetLatestVersion("com.example.mobileapp", platform));
+            Lib.Next<VersionReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.LatestVersionReceived), () => api.GetLatestVersion("com.example.mobileapp", platform), api);
 
         var android = (await Latest("Android")).VersionInfo;
         Assert.Equal(("5.0.0", "500"), (android.VersionNumber, android.BuildNumber));
         Assert.True((await Latest("iOS")).VersionInfo.Mandatory);
-        Assert.Equal(4, (await Lib.Next<VersionListReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.VersionListReceived), api.GetVersions)).Versions.Count);
-        var one = await Lib.Next<VersionReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.RequestedVersionReceived), () => api.GetVersion("v-510a"));
+        Assert.Equal(4, (await Lib.Next<VersionListReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.VersionListReceived), api.GetVersions, api)).Versions.Count);
+        var one = await Lib.Next<VersionReceivedEventArgs>(Events.Version, nameof(VersionApiEvents.RequestedVersionReceived), () => api.GetVersion("v-510a"), api);
         Assert.Equal("5.1.0", one.VersionInfo.VersionNumber);
 
         api.SendDeviceInfo(new DeviceData("com.example.mobileapp", "5.0.0", "500", "Android", "device-42", DateTime.Now, "7001234567", ""));

@@ -37,7 +37,7 @@ public class CatalogTests(AppFixture app)
         await Lib.PointLibraries();
         // the app listens to the same singletons and may answer first: wait for the library's own pages with their offers
         CatalogService.Instance.LoadCatalogData("4021");
-        await Lib.Until(() => CatalogService.Instance.Catalogs?.Any(c => c.Kind == CatalogType.StoreCatalog && c.Pages.All(p => p.Products != null)) == true);
+        await Lib.Until(() => CatalogService.Instance.Catalogs?.Any(c => c.Kind == CatalogType.StoreCatalog && c.Pages.Any(p => p.Products?.Count > 0)) == true);
         var leaflet = CatalogService.Instance.Catalogs.Single(c => c.Kind == CatalogType.StoreCatalog);
         Assert.Equal([2, 3, 3, 3], leaflet.Pages.Select(p => p.Products.Count));
         Assert.Equal("Rinderhackfleisch", leaflet.Pages[1].Products[0].Titel);

@@ -35,12 +35,15 @@ static class Lib
         StoreConfig.Instance.OverrideConfig(cfg.StoreInfoServiceBaseUrl, $"{cfg.StoreSearchServiceBaseUrl}/v4");
     }
 
-    /// <summary>Subscribes to the public handler field <paramref name="field"/> of <paramref name="source"/>, calls, and returns the next event.</summary>
-    public static async Task<T> Next<T>(object source, string field, Func<Task> call)
+    /// <summary>
+    /// Subscribes to the public handler field <paramref name="field"/> of <paramref name="source"/>, calls, and returns the next event
+    /// (raised by <paramref name="from"/> when given: the running app answers the same events with its own API objects).
+    /// </summary>
+    public static async Task<T> Next<T>(object source, string field, Func<Task> call, object from = null)
     {
         var f = source.GetType().GetField(field);
         var raised = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-        EventHandler<T> handler = (_, e) => raised.TrySetResult(e);
+        EventHandler<T> handler = (sender, e) => { if (from == null || sender == from) raised.TrySetResult(e); };
         f.SetValue(source, Delegate.Combine((Delegate)f.GetValue(source), handler));
         try
         {
@@ -53,7 +56,7 @@ static class Lib
         }
     }
 
-    public static Task<T> Next<T>(object source, string field, Action call) => Next<T>(source, field, () => { call(); return Task.CompletedTask; });
+    public static Task<T> Next<T>(object source, string field, Action call, object from = null) => Next<T>(source, field, () => { call(); return Task.CompletedTask; }, from);
 
     /// <summary>Waits until a fire-and-forget call has reached the server.</summary>
     public static async Task Until(Func<bool> done)

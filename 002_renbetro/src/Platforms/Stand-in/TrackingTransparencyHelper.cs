@@ -1,8 +1,7 @@
-// Stands in for the platform code (Platforms/Android/Helpers) that asks the device for tracking permission.
-// This machine has no tracking permission to ask: the answer is always "not determined".
+// Stands in for the platform code (Platforms/Android/Helpers) that asks for tracking consent.
+// Android has no system prompt: it asks the shell to show the app's own consent prompt (CustomerAppShellViewModel).
 using EventBus.Maui;
 using renbetro.Events;
-using renbetro.Services.Models;
 
 namespace renbetro.Platforms.Android.Helpers;
 
@@ -10,6 +9,6 @@ public static class TrackingTransparencyHelper
 {
     public static void CheckTrackingPermission()
     {
-        MessageBus.Instance.Publish(new TrackingTransparencyPermissionEvent(CrossATTStatus.NotDetermined));
+        MessageBus.Instance.Publish(new TrackingTransparencyCheckEvent(true));
     }
 }

@@ -137,6 +137,7 @@ namespace renbetro.Services.ShoppingList
                     list.Entries.CollectionChanged += SaveShoppingListCollection;
                     list.CompletedEntries.CollectionChanged += SaveShoppingListCollection;
                 }
+                e.ShoppingListCollection.CollectionChanged -= SaveShoppingListCollection;
                 e.ShoppingListCollection.CollectionChanged += SaveShoppingListCollection;
             }
             catch (Exception ex)
@@ -150,7 +151,6 @@ namespace renbetro.Services.ShoppingList
             try
             {
                 await Shell.Current.Navigation.PopAsync();
-                ShoppingListCollection.Remove(obj.ShoppingList);
                 RemoveShoppingList(obj.ShoppingList);
 
                 Analytics.Instance.OnCustomEvent(CustomEvents.ShoppinglistDeleteList);
@@ -212,14 +212,14 @@ namespace renbetro.Services.ShoppingList
                         currentShoppingList = ShoppingListCollection.SingleOrDefault(x => x.Name.Equals(chosenShoppingListName));
                     }
                 }
-                if (!"Abbrechen".Equals(chosenShoppingListName) && currentShoppingList is not null)
+                if (!((string)Application.Current.Resources["ViewsShoppingListOverviewPageChooseShoppingListPromptAnswerCancel"]).Equals(chosenShoppingListName) && currentShoppingList is not null)
                 {
                     currentShoppingList.Entries.Add(new ShoppingListEntry(obj.Product.Titel));
                     Toast.MakeText(
                         (string)Application.Current.Resources["ViewsShoppingListOverviewPageToastProductAddedToListText"],
                         CommunityToolkit.Maui.Core.ToastDuration.Long);
                 }
-                else if (!"Abbrechen".Equals(chosenShoppingListName) && currentShoppingList is null)
+                else if (!((string)Application.Current.Resources["ViewsShoppingListOverviewPageChooseShoppingListPromptAnswerCancel"]).Equals(chosenShoppingListName) && currentShoppingList is null)
                 {
                     currentShoppingList = ShoppingListCollection.SingleOrDefault(x => x.Name.Equals(chosenShoppingListName));
                     currentShoppingList.Entries.Add(new ShoppingListEntry(obj.Product.Titel));

@@ -30,6 +30,7 @@ public class WeeklyHeaderView : ContentView
         };
         pages.SetBinding(ItemsView.ItemsSourceProperty, nameof(WeeklyOffersPageViewModel.PageImages));
         pages.SetBinding(HeightRequestProperty, nameof(WeeklyOffersPageViewModel.WeeklyCarouselViewHeight));
+        pages.SetBinding(CarouselView.PositionProperty, nameof(WeeklyOffersPageViewModel.CurrentPagePosition));
         pages.PropertyChanged += (_, e) =>
         {
             if (e.PropertyName == nameof(CarouselView.Position))

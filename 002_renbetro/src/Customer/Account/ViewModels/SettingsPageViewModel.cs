@@ -19,6 +19,7 @@ public partial class SettingsPageViewModel : ViewModelBase
     private readonly IOneSignalService _oneSignalService;
     private readonly IStorageService _storageService;
     private readonly IGeofenceManager _geofenceManager;
+    private readonly IJobManager _jobManager;
 
     private ISubscription<AppLifecycleEventResume> ResumeSub { get; set; }
 
@@ -38,11 +39,12 @@ public partial class SettingsPageViewModel : ViewModelBase
 
     public bool IsReturning { get; set; }
 
-    public SettingsPageViewModel(IOneSignalService oneSignalService, IStorageService storageService, IGeofenceManager geofenceManager)
+    public SettingsPageViewModel(IOneSignalService oneSignalService, IStorageService storageService, IGeofenceManager geofenceManager, IJobManager jobManager)
     {
         _oneSignalService = oneSignalService;
         _storageService = storageService;
         _geofenceManager = geofenceManager;
+        _jobManager = jobManager;
     }
 
     public void OnAppearing()
@@ -148,6 +150,11 @@ public partial class SettingsPageViewModel : ViewModelBase
                 {
                     enable = false;
                     Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
+                }
+                else
+                {
+                    // monitors the geofences near the device, as the weekly geofence job does
+                    await _jobManager.Run("WeeklyGeofenceCallJobs");
                 }
             }
             else

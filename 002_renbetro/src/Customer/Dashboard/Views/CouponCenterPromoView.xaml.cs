@@ -24,7 +24,7 @@ public partial class CouponCenterPromoView : ContentView, INotifyPropertyChanged
 
     public static readonly BindableProperty CouponStatusProperty = BindableProperty.Create("CouponStatus", typeof(CouponStatusModel), typeof(CouponCenterPromoView), null, BindingMode.TwoWay, propertyChanged: CouponStatusPropertyChanged);
 
-    public static readonly BindableProperty PromoFontSizeProperty = BindableProperty.Create("PromoFontSize", typeof(double), typeof(double), 12.0, BindingMode.OneWay);
+    public static readonly BindableProperty PromoFontSizeProperty = BindableProperty.Create("PromoFontSize", typeof(double), typeof(CouponCenterPromoView), 12.0, BindingMode.OneWay);
 
 
 

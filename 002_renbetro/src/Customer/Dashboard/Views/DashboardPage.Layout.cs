@@ -39,7 +39,6 @@ public partial class DashboardPage
         couponPromoBox.SetBinding(IsVisibleProperty, nameof(DashboardPageViewModel.IsCouponVisible));
 
         var payback = new PaybackView();
-        payback.SetBinding(IsVisibleProperty, nameof(DashboardPageViewModel.IsPaybackActive));
 
         // news feed
         var feed = new CollectionView { ItemTemplate = new DataTemplate(typeof(FeedItemView)) };

@@ -17,8 +17,8 @@ public partial class FeedItemView : ContentView
         base.OnBindingContextChanged();
         UpdateImageSource();
 
-        Application.Current.Resources.TryGetValue("TeaserDarkFontColor", out var whiteFontColor);
-        Application.Current.Resources.TryGetValue("WhiteColor", out var blackFontColor);
+        Application.Current.Resources.TryGetValue("WhiteColor", out var whiteFontColor);
+        Application.Current.Resources.TryGetValue("TeaserDarkFontColor", out var blackFontColor);
         Application.Current.Resources.TryGetValue("PaybackBlue", out var paybackColor);
 
         var feedItem = BindingContext as FeedItem;

@@ -302,11 +302,11 @@ public partial class StoreDetailPageViewModel : ViewModelBase
 
             phoneNumber = phoneNumber.Replace(" ", "");
 
-            if (action.Contains("anrufen"))
+            if (action == MyStore.PhoneLabel + (string)Application.Current.Resources["ViewsStoreDetailPageCallStorePromptAnswerCall"])
             {
                 PhoneDialer.Open(phoneNumber);
             }
-            else if (action.Contains("kopieren"))
+            else if (action == (string)Application.Current.Resources["ViewsStoreDetailPageCallStorePromptAnswerCopy"])
             {
                 await Clipboard.SetTextAsync(phoneNumber);
                 Toast.MakeText((string)Application.Current.Resources["ViewsStoreDetailPageToastCopiedPhoneToClipboardText"], ToastDuration.Long);
@@ -325,10 +325,10 @@ public partial class StoreDetailPageViewModel : ViewModelBase
 
         if (!String.IsNullOrEmpty(MyStore.Latitude) && !String.IsNullOrEmpty(MyStore.Longitude))
         {
-            string latitudeString = MyStore.Latitude.Replace(".", ",");
-            string longitudeString = MyStore.Longitude.Replace(".", ",");
+            string latitudeString = MyStore.Latitude;
+            string longitudeString = MyStore.Longitude;
 
-            location = new Location(double.Parse(latitudeString), double.Parse(longitudeString));
+            location = new Location(double.Parse(latitudeString, CultureInfo.InvariantCulture), double.Parse(longitudeString, CultureInfo.InvariantCulture));
         }
         else
         {

@@ -19,6 +19,7 @@ public partial class FlyoutStoreInfoView : ContentView
         InitializeComponent();
 
         _myStore = Ioc.Default.GetService<IStorageService>()!.MyStore;
+        MyStoreChangedSub = MessageBus.Instance.Subscribe<MyStoreChangedEvent>(OnMyStoreChanged);
         if (_myStore == null)
             return;
 
@@ -40,7 +41,6 @@ public partial class FlyoutStoreInfoView : ContentView
             );
         }
 
-        MyStoreChangedSub = MessageBus.Instance.Subscribe<MyStoreChangedEvent>(OnMyStoreChanged);
         ResumeSub = MessageBus.Instance.Subscribe<AppLifecycleEventResume>(OnLaunchOrResume);
 
         LangResourcesLoadedSub = MessageBus.Instance.Subscribe<LanguageResourcesLoadedEvent>(OnLanguageResourcesLoaded);

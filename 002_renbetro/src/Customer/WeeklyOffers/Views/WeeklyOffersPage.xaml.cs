@@ -151,7 +151,7 @@ public partial class WeeklyOffersPage : BaseContentPage<WeeklyOffersPageViewMode
         try
         {
             var collection = ProductsCollectionView.ItemsSource as ObservableCollection<Product>;
-            ProductsCollectionView.ScrollTo(collection[0], null, ScrollToPosition.End);
+            ProductsCollectionView.ScrollTo(collection[0], null, ScrollToPosition.Start);
         }
         catch (Exception ex)
         {

@@ -25,7 +25,10 @@ public class OnBoardingPage : BaseContentPage<OnBoardingPageViewModel>
         var storesNearbyLabel = new Label { Margin = new Thickness(16, 10, 16, 0) };
         storesNearbyLabel.SetDynamicResource(Label.TextProperty, "ViewsOnBoardingPageMyStoresNearbyLabelText");
 
-        var storeList = new CollectionView { ItemTemplate = new DataTemplate(typeof(StoreCardView)) };
+        var noStoresLabel = new Label { Margin = new Thickness(16) };
+        noStoresLabel.SetDynamicResource(Label.TextProperty, "ViewsOnBoardingPageNoStoresFoundLabelText");
+
+        var storeList = new CollectionView { ItemTemplate = new DataTemplate(typeof(StoreCardView)), EmptyView = noStoresLabel };
         storeList.SetBinding(ItemsView.ItemsSourceProperty, nameof(OnBoardingPageViewModel.Stores));
 
         var layout = new Grid

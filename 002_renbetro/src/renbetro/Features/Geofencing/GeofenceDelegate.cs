@@ -17,7 +17,11 @@ public class GeofenceDelegate : IGeofenceDelegate
         try
         {
             Track.Info(logTag, $"{newStatus} {region.Identifier}");
-            var geofencing_region = _storageService.LocalDrive.GetCurrentGeofences().Where((VelreVel.AppBackend.Model.GeofenceRegion f) => f.Identifier.Equals(region.Identifier)).First();
+            var geofencing_region = _storageService.LocalDrive.GetCurrentGeofences()?.Where((VelreVel.AppBackend.Model.GeofenceRegion f) => f.Identifier.Equals(region.Identifier)).FirstOrDefault();
+            if (geofencing_region == null)
+            {
+                return;
+            }
             if (newStatus == GeofenceState.Entered)
             {
                 _serviceManager.OnGeofenceEntered(region.Identifier, geofencing_region.Id);

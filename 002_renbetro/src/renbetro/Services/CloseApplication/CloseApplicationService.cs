@@ -19,6 +19,9 @@ namespace renbetro.Services.CloseApplication {
 #if IOS
             System.Environment.Exit(0);
 #endif
+#if !ANDROID && !IOS
+            Application.Current?.Quit();
+#endif
         }
     }
 }

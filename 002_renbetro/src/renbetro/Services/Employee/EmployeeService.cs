@@ -46,6 +46,7 @@ namespace renbetro.Services.Employee {
                 if (response.IsVerified) {
                     Employee = new EmployeeData() { Firstname = response.Firstname, Lastname = response.Lastname, Id = id };
                     IsVerified = true;
+                    _storageService.SaveEmployeeData(Employee);
                     EventBus.Maui.MessageBus.Instance.Publish(new EmployeeStatusUpdateEvent(true, false));
                     return;
                 }
@@ -62,10 +63,15 @@ namespace renbetro.Services.Employee {
 
         public void Start() {
             Debug.WriteLine($"{this}.Start");
+            Employee = _storageService.GetEmployeeData();
+            IsVerified = Employee != null;
         }
 
         public void Logout() {
             Debug.WriteLine($"{this}.Logout");
+            Employee = null;
+            IsVerified = false;
+            _storageService.DeleteEmployeeData();
         }
     }
 }

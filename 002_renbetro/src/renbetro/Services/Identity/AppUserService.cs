@@ -70,7 +70,7 @@ public class AppUserService : IAppUserService
         string tag = $"{this}.OnAppUserRequestCompleted";
         try
         {
-            if (e == null || !e.IsSuccess || e.User == null)
+            if (sender != _api || e == null || !e.IsSuccess || e.User == null)
             {
                 Track.Info(tag, e?.Message);
                 return;

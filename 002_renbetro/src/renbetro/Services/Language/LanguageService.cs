@@ -1,9 +1,11 @@
 using System.Collections;
 using System.Globalization;
 using System.Resources;
+using CommunityToolkit.Mvvm.DependencyInjection;
 using EventBus.Maui;
 using Real.AppAnalytics;
 using renbetro.Events;
+using renbetro.Services.FeedApi;
 using renbetro.Resources.Languages;
 using renbetro.Resources.Strings;
 using renbetro.Services.Storage;
@@ -72,6 +74,10 @@ public class LanguageService : ILanguageService
             _storageService.LocalDrive.SaveGeneralItem(LanguageKey, languageCode);
             Analytics.Instance.OnCustomEvent(Languages[languageCode].NewEvent);
             LoadLanguage(languageCode);
+
+            // what is fetched per language: the feed now, the offers when shown next (the ads follow LanguageResourcesLoadedEvent)
+            _storageService.OffersRequireRefresh = true;
+            Ioc.Default.GetService<IFeedApiService>()?.GetFeed();
         }
         catch (Exception ex)
         {

@@ -57,6 +57,12 @@ public interface IStorageService
 
     void SaveGeofenceListCollection(List<GeofenceRegion> geofenceRegions);
 
+    renbetro.Services.Employee.Models.EmployeeData GetEmployeeData();
+
+    void SaveEmployeeData(renbetro.Services.Employee.Models.EmployeeData data);
+
+    void DeleteEmployeeData();
+
     bool GetTrackingState();
 
     void SetTrackingSate(bool state);

@@ -196,7 +196,7 @@ public class StorageService : IStorageService
     public CultureInfo CurrentCulture {
         get
         {
-            return _currentCulture;
+            return _currentCulture ?? CultureInfo.GetCultureInfo("de"); // German until LanguageService.Init has run, as AdsApiService assumes
         }
         set
         {

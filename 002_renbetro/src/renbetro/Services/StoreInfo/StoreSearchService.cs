@@ -26,6 +26,7 @@ public class StoreSearchService : IStoreSearchService
         
         try
         {
+            StoreSearchBackendService.SearchResultsReceived -= OnStoreSearchResultsReceived;
             StoreSearchBackendService.SearchResultsReceived += OnStoreSearchResultsReceived;
             StoreSearchBackendService.GetStoresNearby(latitude, longitude, radius);
         }
@@ -41,6 +42,7 @@ public class StoreSearchService : IStoreSearchService
         
         try
         {
+            StoreSearchBackendService.SearchResultsReceived -= OnStoreSearchResultsReceived;
             StoreSearchBackendService.SearchResultsReceived += OnStoreSearchResultsReceived;
             StoreSearchBackendService.GetStoresNearby(text, radius);
         }
@@ -56,6 +58,7 @@ public class StoreSearchService : IStoreSearchService
         
         try
         {
+            StoreSearchBackendService.SearchResultsReceived -= OnAllStoresReceived;
             StoreSearchBackendService.SearchResultsReceived += OnAllStoresReceived;
             StoreSearchBackendService.GetAllStores();
         }
@@ -71,6 +74,7 @@ public class StoreSearchService : IStoreSearchService
         
         try
         {
+            Real.StoreInfo.StoreInfoService.Instance.StoreInformationReceived -= OnStoreInformationReceived;
             Real.StoreInfo.StoreInfoService.Instance.StoreInformationReceived += OnStoreInformationReceived;
             Real.StoreInfo.StoreInfoService.Instance.GetStoreInformation(_storageService.MyStore.Bkz);
         }
@@ -181,8 +185,6 @@ public class StoreSearchService : IStoreSearchService
                 if (store != null)
                 {
                     _storageService.SaveMyStore(store);
-                    _storageService.MyStore = store;
-                    GetStoreInformations();
                 }
             }
         }

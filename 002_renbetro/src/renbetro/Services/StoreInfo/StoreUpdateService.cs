@@ -108,10 +108,10 @@ public class StoreUpdateService : IStoreUpdateService
         {
             ApiEvents.Instance.Stores.RequestComplete -= OnStoresApiRequestComplete;
 
-            if (e.Bkz.ToLower().Equals("all") && e.IsSucess && e.Items.Any() &&  _storageService.MyStore != null)
+            if (e.Bkz.ToLower().Equals("all") && e.IsSucess && e.Items.Any())
             {
                 _stores = e.Items;
-                var store = _stores.Where(s => s.StoreId.Equals(_storageService.MyStore.Bkz));
+                var store = _stores.Where(s => s.StoreId.Equals(_storageService.MyStore?.Bkz));
 
                 if (store != null && store.Any())
                 {

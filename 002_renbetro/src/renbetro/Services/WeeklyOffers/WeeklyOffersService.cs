@@ -119,6 +119,7 @@ namespace renbetro.Services.WeeklyOffers
             try
             {
                 Task.Run(() => StoreCatalogInstance.GetStoreCatalog(_storageService.MyStore.Bkz));
+                Task.Run(() => DownloadAllOfferCategories());
             }
             catch (Exception ex)
             {
@@ -384,7 +385,7 @@ namespace renbetro.Services.WeeklyOffers
                     ValidFromDate = catalog.ValidFromDate,
                     ValidUntilDate = catalog.ValidUntilDate,
                     WebUrl = catalog.WebUrl,
-                    Week = int.Parse(catalog.Week),
+                    Week = int.TryParse(catalog.Week, out var week) ? week : System.Globalization.ISOWeek.GetWeekOfYear(catalog.ValidFromDate),
                     Width = catalog.Width
                 };
                 //... Image switch from http to https ...
@@ -442,7 +443,7 @@ namespace renbetro.Services.WeeklyOffers
                     ValidFromDate = catalog.ValidFromDate,
                     ValidUntilDate = catalog.ValidUntilDate,
                     WebUrl = catalog.WebUrl,
-                    Week = int.Parse(catalog.Week),
+                    Week = int.TryParse(catalog.Week, out var week) ? week : System.Globalization.ISOWeek.GetWeekOfYear(catalog.ValidFromDate),
                     Width = catalog.Width
                 };
                 //... Image switch from http to https ...

@@ -407,7 +407,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Entered: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Entered);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data?.Id, geofenceId, GeofenceState.Entered);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceEntered, new Dictionary<string, string>
             {
@@ -426,7 +426,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Exited: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Exited);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data?.Id, geofenceId, GeofenceState.Exited);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceExited, new Dictionary<string, string>
             {
@@ -445,7 +445,7 @@ public class ServiceManager : IServiceManager
         try
         {
             Track.Event(tag, $"Lingered: {geofenceId}");
-            _geofenceApi.SendGeofenceEvent(_appUserService.Data.Id, geofenceId, GeofenceState.Linger);
+            _geofenceApi.SendGeofenceEvent(_appUserService.Data?.Id, geofenceId, GeofenceState.Linger);
             
             Analytics.Instance.OnCustomEvent(CustomEvents.GeofenceLingered, new Dictionary<string, string>
             {

@@ -57,6 +57,8 @@ public partial class StoreCardView : ContentView
                 {
                     Real.AppAnalytics.Analytics.Instance.OnNavigateTo("DashboardPage");
                     await Shell.Current.Navigation.PopToRootAsync();
+                    while (Shell.Current.Navigation.ModalStack.Count > 0)
+                        await Shell.Current.Navigation.PopModalAsync();
                 }
                 catch (Exception ex)
                 {

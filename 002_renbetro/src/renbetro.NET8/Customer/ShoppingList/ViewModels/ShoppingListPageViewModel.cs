@@ -89,8 +89,8 @@ public partial class ShoppingListPageViewModel : ViewModelBase
 
             if (IsShoppingListNameAvailable(listName) && !string.IsNullOrEmpty(listName))
             {
+                _shoppingListService.ShoppingListCollection.Where(x => x.Name.Equals(this.ShoppingList.Name)).FirstOrDefault().Name = listName;
                 this.ShoppingList.Name = listName;
-                _shoppingListService.ShoppingListCollection.Where(x => x.Name.Equals(this.ShoppingList.Name)).FirstOrDefault().Name = this.ShoppingList.Name;
                 _shoppingListService.SaveShoppingListCollection(this, new System.EventArgs());
             }
             else if (!IsShoppingListNameAvailable(listName) && !string.IsNullOrEmpty(listName))
@@ -240,7 +240,7 @@ public partial class ShoppingListPageViewModel : ViewModelBase
                         }
                         break;
                     case ShoppingListEntryOperation.Remove:
-                        this.ShoppingList.CompletedEntries.Remove(e.Entry);
+                        if (!this.ShoppingList.CompletedEntries.Remove(e.Entry)) this.ShoppingList.Entries.Remove(e.Entry);
                         Toast.MakeText((string)Application.Current.Resources[nameof(AppResources.ViewsShoppingListPageToastProductRemovedFromListText)], ToastDuration.Long);
                         Analytics.Instance.OnCustomEvent(CustomEvents.ShoppinglistRemoveFromList);
                         break;

@@ -142,7 +142,6 @@ namespace renbetro.Customer.Dashboard.ViewModels
                 {
                     HeaderContentRowHeight = 290;
                 }
-                _isPaybackActive = true;
                 SetProperty(ref _isPaybackActive, value);
                 OnPropertyChanged(nameof(ShowPaybackPoints));
                 OnPropertyChanged(nameof(ShowPaybackOffline));
@@ -599,6 +598,11 @@ namespace renbetro.Customer.Dashboard.ViewModels
                         IsContent2OverlayVisible = true;
                     }
                 }
+                else if (feedItem.FeedItemType == FeedItemType.Promotion)
+                {
+                    Analytics.Instance.OnNavigateTo("PromotionPage", $"{feedItem.FeedItemText}");
+                    await Shell.Current.GoToAsync($"PromotionPage?FeedItemId={_feedApiService.FeedItemsList.IndexOf(feedItem)}");
+                }
                 else if (feedItem.FeedItemType == FeedItemType.AppLink)
                 {
                     Analytics.Instance.OnNavigateTo($"AppLink: {feedItem.LinkUrl}", $"{feedItem.FeedItemText}");
@@ -807,7 +811,7 @@ namespace renbetro.Customer.Dashboard.ViewModels
                                                 (string)Application.Current.Resources["ViewsDashboardUpdatePromptAnswerYes"]);
 
 
-                                        if (action.Equals("Ja"))
+                                        if (action == (string)Application.Current.Resources["ViewsDashboardUpdatePromptAnswerYes"])
                                         {
                                             if (DeviceInfo.Platform == DevicePlatform.Android && DeviceInfo.Manufacturer.ToLower().Equals("huawei"))
                                             {

@@ -184,7 +184,7 @@ namespace renbetro.Features.OnBoarding.ViewModels
             {
                 MessageBus.Instance.UnSubscribe(StoresReceivedSub);
 
-                if (storesReceived == null || storesReceived.Stores.Count <= 0)
+                if (storesReceived == null)
                     return;
 
                 var stores = storesReceived.Stores;
@@ -213,7 +213,7 @@ namespace renbetro.Features.OnBoarding.ViewModels
 
                 Stores = stores;
 
-                FirstStore = Stores.First();
+                FirstStore = Stores.FirstOrDefault();
 
                 OnPropertyChanged(nameof(Stores));
             }
@@ -278,6 +278,10 @@ namespace renbetro.Features.OnBoarding.ViewModels
                 {
                     _storeSearchService.GetStoresNearMe(text, 1000);
                     CurrentLocation = locations.FirstOrDefault();
+                }
+                else
+                {
+                    OnStoresReceived(new StoresReceivedEvent("", new ObservableCollection<Store>()));
                 }
 
                 KeyboardHelper.HideKeyboard();

@@ -374,7 +374,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
                 _languageService.GetResource("ViewsWeeklyOffersPageDeeplinkStoreChangeAnswerNo"), null,
                 _languageService.GetResource("ViewsWeeklyOffersPageDeeplinkStoreChangeAnswerYes"));
 
-            if ( result.Equals("Ja") )
+            if ( result == _languageService.GetResource("ViewsWeeklyOffersPageDeeplinkStoreChangeAnswerYes") )
             {
                 StoresRecievedEvntSub = MessageBus.Instance
                     .Subscribe<StoresReceivedEvent>((e) => {
@@ -503,6 +503,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
             else
                 currentLanguageCode = _storageService.CurrentCulture.TwoLetterISOLanguageName;
             
+            var products = AllOffersProducts; // the list this load is for: a reset meanwhile starts a new one
             QualaLia.Schemas.Offers.OffersSchema offers = await _offersApi.GetOffers(_storageService.MyStore.Bkz, page, currentLanguageCode);
 
             if (offers != null && offers.Result != null)
@@ -511,8 +512,11 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
                 {
                     foreach (QualaLia.Schemas.Offers.Angebote offer in offers.Result.Angebote)
                     {
-                        AllOffersProducts.Add(new Product(offer));
+                        products.Add(new Product(offer));
                     }
+
+                    if (offers.Result.Angebote.Any() && CurrentCatalogProductsPage == page)
+                        CurrentCatalogProductsTreshold = 2;
                     
                     if (_storageService.OffersRequireRefresh)
                     {
@@ -629,9 +633,10 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
     {
         string TAG = $"{this}.CurrentCatalogProductsTresholdReachedAction";
         
-        if (IsBusy) return;
+        if (IsBusy || CurrentCatalogProductsPage <= 0) return;
 
         CurrentCatalogProductsTreshold = -1;
+        LoadOffersForPage(++CurrentCatalogProductsPage);
     }
     
     public ICommand OnAdsItemTapped => new Command(OnAdsItemTappedAction);
@@ -688,9 +693,9 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
                     (string)Application.Current.Resources["ViewsWeeklyOffersPageActionSheetCategoryCancel"], null,
                     OffersCategories.Select(c => c.Title).ToArray());
 
-                if (!string.IsNullOrEmpty(result) && !result.Equals("Abbrechen"))
+                if (!string.IsNullOrEmpty(result) && !result.Equals((string)Application.Current.Resources["ViewsWeeklyOffersPageActionSheetCategoryCancel"]))
                 {
-                    if (!string.IsNullOrEmpty(result) && !result.Equals("Abbrechen"))
+                    if (!string.IsNullOrEmpty(result) && !result.Equals((string)Application.Current.Resources["ViewsWeeklyOffersPageActionSheetCategoryCancel"]))
                     {
                         Category c = OffersCategories.Where(c => c.Title.Equals(result)).FirstOrDefault();
 
@@ -734,7 +739,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
         }
     }
 
-    public async void OnAdsReceived(AdsReceivedEvent obj)
+    public void OnAdsReceived(AdsReceivedEvent obj)
     {
         string TAG = $"{this}.OnAdsReceived";
 
@@ -742,9 +747,8 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
         {
             Services.AdvertisementApi.Models.Advertisements advertisements = new(obj.AdsReceivedData);
             
-            Analytics.Instance.OnNavigateTo($"GoBack", null);
-            
-            await Shell.Current.Navigation.PopAsync();
+            if ("offers".Equals(advertisements.Position))
+                InitializeAdvertisements();
         }
         catch (Exception ex)
         {

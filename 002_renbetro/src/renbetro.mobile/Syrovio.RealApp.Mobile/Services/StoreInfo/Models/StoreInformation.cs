@@ -119,6 +119,7 @@ namespace renbetro.Services.StoreInfo.Models
         }
         public Petrolstation2(Real.StoreInfo.Schemas.Petrolstation petrolstation) : this()
         {
+            if (petrolstation == null) return;
 
             Id = petrolstation.Id;
             Street = petrolstation.Street;

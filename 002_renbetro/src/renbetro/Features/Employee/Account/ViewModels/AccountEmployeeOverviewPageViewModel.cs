@@ -31,7 +31,7 @@ namespace renbetro.Employee.Account.ViewModels
             {
                 _employeeService = employeeService;
 
-                OnEmployeeStatusUpdateEventReceived(new EmployeeStatusUpdateEvent(_employeeService.IsVerified, false));
+                AccountEmployeeData = _employeeService.Employee; // no navigation while the page is being built
             }
             catch (Exception e)
             {

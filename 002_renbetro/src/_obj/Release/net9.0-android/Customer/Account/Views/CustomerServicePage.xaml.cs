@@ -45,13 +45,14 @@ public partial class CustomerServicePage : Base.Views.BaseContentPage<SettingsPa
         var TAG = this + ".OnCallButtonTapped";
         try
         {
-            string action = await DisplayActionSheet("", (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCancel"], null, "0800 -123 45 67 " + (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCall"], (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCopy"]);
+            string call = "0800 -123 45 67 " + (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCall"], copy = (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCopy"];
+            string action = await DisplayActionSheet("", (string)Application.Current.Resources["ViewsCustomerServicePageCallCustomerServicePromptAnswerCancel"], null, call, copy);
 
-            if (action.Contains("anrufen"))
+            if (action == call)
             {
                 PhoneDialer.Open("08001234567");
             }
-            else if (action.Contains("kopieren"))
+            else if (action == copy)
             {
                 await Clipboard.SetTextAsync("08001234567");
                 Toast.MakeText((string)Application.Current.Resources["ViewsCustomerServicePageToastCopiedPhoneToClipboardText"], CommunityToolkit.Maui.Core.ToastDuration.Long);

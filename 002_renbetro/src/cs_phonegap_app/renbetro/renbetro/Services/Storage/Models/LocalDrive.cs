@@ -94,6 +94,8 @@ public class LocalDrive
         string tag = this + ".SaveAllOffers";
         try
         {
+            _storageService.AllOffersProducts = allOffers;
+            Preferences.Set("allOffers", JsonSerializer.Serialize(allOffers));
             return true;
         }
         catch (Exception e)
@@ -142,6 +144,7 @@ public class LocalDrive
         string tag = this + ".LoadAllOffersCategories";
         try
         {
+            _storageService.AllOffersCategories = GetAllOffersCategories();
             return true;
         }
         catch (Exception e)
@@ -156,6 +159,7 @@ public class LocalDrive
         string tag = this + ".SaveCurrentCatalog";
         try
         {
+            Preferences.Set("allCategories", JsonSerializer.Serialize(allCategories));
             return true;
         }
         catch (Exception e)
@@ -186,6 +190,9 @@ public class LocalDrive
         string tag = this + ".LoadCurrentCatalog";
         try
         {
+            Catalog currentCatalog = GetCurrentCatalog();
+            _storageService.CurrentCatalog = currentCatalog;
+            MessageBus.Instance.Publish(new CurrentCatalogLoadedEvent(currentCatalog, false));
             return true;
         }
         catch (Exception e)
@@ -219,6 +226,7 @@ public class LocalDrive
         string tag = this + ".SaveCurrentCatalog";
         try
         {
+            Preferences.Set("currentCatalog", JsonSerializer.Serialize(currentCatalog));
             return true;
         }
         catch (Exception e)
@@ -384,6 +392,7 @@ public class LocalDrive
             ObservableCollection<ShoppingListModel> shoppingListCollection = GetShoppingListCollection();
             if (shoppingListCollection is not null)
             {
+                shoppingListCollection.CollectionChanged += _shoppingListService.SaveShoppingListCollection;
                 _shoppingListService.ShoppingListCollection = shoppingListCollection;
             }
             return true;
