@@ -165,15 +165,16 @@ public static class MauiProgram
                 .AddTransient<LegalPage, SettingsPageViewModel>()
                 .AddTransientWithShellRoute<SettingsPage, SettingsPageViewModel>("SettingsPage")
                 .AddTransientWithShellRoute<WebViewPage, WebViewPageViewModel>("WebViewPage")
+                .AddTransientWithShellRoute<StoreDetailPage, StoreDetailPageViewModel>("StoreDetailPage")
                 // Coupon Center
                 .AddTransientWithShellRoute<CouponCenterPage, CouponCenterPageViewModel>("CouponCenterPage")
-                .AddTransient<CouponDetailsPageViewModel>()
+                .AddTransientWithShellRoute<CouponDetailsPage, CouponDetailsPageViewModel>("CouponDetailsPage")
                 // Shopping List
                 .AddTransient<ShoppingListOverviewPage, ShoppingListOverviewPageViewModel>()
-                .AddTransient<ShoppingListPageViewModel>()
+                .AddTransientWithShellRoute<ShoppingListPage, ShoppingListPageViewModel>("ShoppingListPage")
                 .AddTransient<WeeklyOffersPage, WeeklyOffersPageViewModel>()
-                .AddTransientWithShellRoute<WeeklyOffersOverviewPage, WeeklyOffersPageViewModel>("WeeklyOffersOverviewPage")
-                .AddTransientWithShellRoute<ProductDetailsPage>("ProductDetailsPage")
+                .AddTransientWithShellRoute<WeeklyOffersOverviewPage, ViewModelBase>("WeeklyOffersOverviewPage")
+                .AddTransientWithShellRoute<ProductDetailsPage, ViewModelBase>("ProductDetailsPage")
                 // Employee Tasks
                 .AddTransientWithShellRoute<AccountEmployeeScanPage, AccountEmployeeScanPageViewModel>("AccountEmployeeScanPage")
                 .AddTransientWithShellRoute<AccountEmployeeOverviewPage, AccountEmployeeOverviewPageViewModel>("AccountEmployeeOverviewPage");

@@ -32,7 +32,8 @@ namespace CommunityToolkit.Maui
         public static IServiceCollection AddTransientWithShellRoute<TView, TViewModel>(this IServiceCollection services, string route)
             where TView : NavigableElement where TViewModel : class
         {
-            services.AddTransient<TView, TViewModel>();
+            services.AddTransient<TView>();
+            if (!typeof(TViewModel).IsAbstract) services.AddTransient<TViewModel>(); // an abstract view model can't be created: only the view is
             Routing.RegisterRoute(route, typeof(TView));
             return services;
         }

@@ -1,6 +1,9 @@
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
+using renbetro.Customer.ShoppingList.Views;
+using renbetro.Customer.WeeklyOffers.Views;
 using renbetro.Features.Alerts.Views;
+using renbetro.Features.CouponCenter.Views;
 using Xunit;
 
 namespace renbetro.Tests.App;
@@ -23,9 +26,11 @@ public class StartTests(AppFixture app)
     [Fact]
     public void Every_registered_page_and_view_model_resolves_and_loads_its_xaml()
     {
+        // The app opens these with `new` and their model (or view model); it never asks the container for them.
+        var openedWithNew = new[] { typeof(CouponDetailsPage), typeof(ShoppingListPage), typeof(WeeklyOffersOverviewPage) };
         var isService = app.Services.GetRequiredService<IServiceProviderIsService>();
         var types = typeof(MauiProgram).Assembly.GetTypes()
-            .Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && isService.IsService(t)
+            .Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && isService.IsService(t) && !openedWithNew.Contains(t)
                         && (typeof(Page).IsAssignableFrom(t) || t.Name.EndsWith("ViewModel")))
             .ToList();
         Assert.True(types.Count > 30, $"only {types.Count} pages and view models registered");

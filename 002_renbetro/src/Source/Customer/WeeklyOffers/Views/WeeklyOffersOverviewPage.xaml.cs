@@ -4,7 +4,7 @@ namespace renbetro.Customer.WeeklyOffers.Views;
 
 public partial class WeeklyOffersOverviewPage : Base.Views.BaseContentPage
 {
-    public WeeklyOffersOverviewPage(ViewModels.WeeklyOffersPageViewModel vm) : base(null)
+    public WeeklyOffersOverviewPage(object vm) : base(null)
     {
         if (vm == null)
         {

@@ -31,7 +31,7 @@ namespace renbetro.Employee.Account.ViewModels
             {
                 _employeeService = employeeService;
 
-                AccountEmployeeData = _employeeService.Employee; // no navigation while the page is being built
+                OnEmployeeStatusUpdateEventReceived(new EmployeeStatusUpdateEvent(_employeeService.IsVerified, false));
             }
             catch (Exception e)
             {
