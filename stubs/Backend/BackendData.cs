@@ -139,7 +139,7 @@ public sealed class BackendData
             r["icon_url"] = $"{host}/images/categories/{S(c["id"])}.png";
             r["mobile_ad_image"] = $"{host}/images/categories/{S(c["id"])}.png";
             r["count_offers"] = count.ToString();
-            r["anchor"] = $"kategorie-{S(c["id"])}";
+            r["anchor"] = $"#kategorie-{S(c["id"])}";
             list.Add(r);
         }
         return new JsonObject { ["stat"] = "ok", ["timestamp"] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ["result"] = new JsonObject { ["kategorien"] = list } };

@@ -325,7 +325,7 @@ namespace Microsoft.Maui.Controls
                 segments.RemoveAt(0);
                 while (segments.Count > 0 && FindRoute(segments[0], new[] { target.Value.item }) is { } inner) { target = inner; segments.RemoveAt(0); }
                 var (item, section, content) = target.Value;
-                if (segments.Count == 0 && content?.Page is { } shown) ApplyQuery(shown, query);
+                if (segments.Count == 0 && content?.Page is { } shown) ApplyQuery(shown, query, reset: true);
                 var before = CurrentPage;
                 CurrentSection?.NavigationStack.Clear();
                 section.NavigationStack.Clear();
@@ -362,19 +362,20 @@ namespace Microsoft.Maui.Controls
             return null;
         }
 
-        /// <summary>Sets a page's [QueryProperty]s from the query (URL-decoded) and parameters, and those of its view model.</summary>
-        static void ApplyQuery(Page page, IDictionary<string, object> query)
+        /// <summary>Sets a page's [QueryProperty]s from the query (URL-decoded) and parameters, and those of its view model;
+        /// with reset (a shown page navigated to again), those the query does not carry go back to their default.</summary>
+        static void ApplyQuery(Page page, IDictionary<string, object> query, bool reset = false)
         {
-            if (query.Count == 0) return;
-            ApplyQuery((object)page, query);
-            if (page.BindingContext != null) ApplyQuery(page.BindingContext, query);
+            if (query.Count == 0 && !reset) return;
+            ApplyQuery((object)page, query, reset);
+            if (page.BindingContext != null) ApplyQuery(page.BindingContext, query, reset);
         }
 
-        static void ApplyQuery(object target, IDictionary<string, object> query)
+        static void ApplyQuery(object target, IDictionary<string, object> query, bool reset)
         {
             foreach (var attribute in target.GetType().GetCustomAttributes<QueryPropertyAttribute>(true))
             {
-                if (!query.TryGetValue(attribute.QueryId, out var value)) continue;
+                if (!query.TryGetValue(attribute.QueryId, out var value) && !reset) continue;
                 var property = target.GetType().GetProperty(attribute.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 if (property?.CanWrite == true) property.SetValue(target, ValueConverter.ConvertTo(value, property.PropertyType));
             }

@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.Maui.Devices.Sensors.Geolocation (MAUI Essentials): the device's position comes from
-// RENBETRO_POSITION ("lat,lon"), default Berlin (52.5200,13.4050), and can be moved with SetDevicePosition.
+// RENBETRO_POSITION ("lat,lon"), default Berlin (52.5200,13.4050), and can be moved with SetDevicePosition. The last known
+// position is the one of the last move the system noticed or of the last fix (GetLocationAsync).
 using System.Globalization;
 
 namespace Microsoft.Maui.Devices.Sensors
@@ -17,7 +18,7 @@ namespace Microsoft.Maui.Devices.Sensors
 
     public static class Geolocation
     {
-        static Location position;
+        static Location position, lastKnown;
 
         /// <summary>Where the device is.</summary>
         public static Location DevicePosition
@@ -34,11 +35,16 @@ namespace Microsoft.Maui.Devices.Sensors
             }
         }
 
-        public static void SetDevicePosition(Location location) => position = new Location(location);
+        /// <summary>Moves the device; with noticed false (its location was off while it moved) the system keeps the last known position.</summary>
+        public static void SetDevicePosition(Location location, bool noticed = true)
+        {
+            position = new Location(location);
+            if (noticed) lastKnown = new Location(location);
+        }
 
-        public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(DevicePosition);
-        public static Task<Location> GetLocationAsync() => Task.FromResult(DevicePosition);
-        public static Task<Location> GetLocationAsync(GeolocationRequest request) => Task.FromResult(DevicePosition);
-        public static Task<Location> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(DevicePosition);
+        public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(lastKnown != null ? new Location(lastKnown) : DevicePosition);
+        public static Task<Location> GetLocationAsync() => Task.FromResult(lastKnown = DevicePosition);
+        public static Task<Location> GetLocationAsync(GeolocationRequest request) => GetLocationAsync();
+        public static Task<Location> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => GetLocationAsync();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Maui.Devices.Sensors.Location and Geocoding (MAUI Essentials).
-// Geocoding looks postcodes up in a small table (postcodes.csv) that ships with the stand-in.
+// Geocoding looks postcodes and town names (any case) up in a small table (postcodes.csv) that ships with the stand-in.
 using System.Globalization;
 using System.Reflection;
 
@@ -57,7 +57,7 @@ namespace Microsoft.Maui.Devices.Sensors
         {
             using var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("postcodes.csv");
             using var reader = new StreamReader(stream);
-            var result = new Dictionary<string, Location>();
+            var result = new Dictionary<string, Location>(StringComparer.OrdinalIgnoreCase);
             string line;
             while ((line = reader.ReadLine()) != null)
             {

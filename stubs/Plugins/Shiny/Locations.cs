@@ -1,5 +1,6 @@
 // Stand-in for Shiny.Locations (geofencing and GPS): the geofence manager keeps the monitored regions and lets a caller raise a
-// region's entry or exit, which reaches the registered IGeofenceDelegate; the GPS reads the device stand-in's position.
+// region's entry or exit, which reaches the registered IGeofenceDelegate; the GPS reads the device stand-in's last known position
+// and takes a fix of its current one.
 using System.Reactive.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Devices.Sensors;
@@ -90,16 +91,12 @@ namespace Shiny.Locations
 
     public class GpsManager : IGpsManager
     {
-        GpsReading last;
+        public IObservable<GpsReading> GetLastReading() => Observable.FromAsync(Geolocation.GetLastKnownLocationAsync).Select(Reading);
 
-        public IObservable<GpsReading> GetLastReading() => Observable.Defer(() => Observable.Return(last));
+        public IObservable<GpsReading> GetCurrentPosition() => Observable.FromAsync(() => Geolocation.GetLocationAsync()).Select(Reading);
 
-        public IObservable<GpsReading> GetCurrentPosition() => Observable.Defer(() =>
-        {
-            var location = Geolocation.DevicePosition;
-            last = location == null ? null : new GpsReading(new Position(location.Latitude, location.Longitude), DateTimeOffset.Now);
-            return Observable.Return(last);
-        });
+        static GpsReading Reading(Location location)
+            => location == null ? null : new GpsReading(new Position(location.Latitude, location.Longitude), location.Timestamp);
     }
 
     public static class GpsManagerExtensions

@@ -70,6 +70,13 @@ public class AccountTests(AppFixture app)
         await Lib.Until(() => storage.GetRadarConsent() && geofences.GetMonitorRegions().Any(r => r.Identifier == "store-1011"));
         radar.IsToggled = false;
         await Lib.Until(() => !storage.GetRadarConsent() && geofences.GetMonitorRegions().Count == 0);
+
+        Geolocation.SetDevicePosition(new Location(51.2231, 6.7801)); // moved to Düsseldorf: the radar monitors the stores there
+        radar.IsToggled = true;
+        await Lib.Until(() => geofences.GetMonitorRegions().Select(r => r.Identifier).Order().SequenceEqual(["store-4021", "store-4106"]));
+        radar.IsToggled = false;
+        await Lib.Until(() => geofences.GetMonitorRegions().Count == 0);
+        Geolocation.SetDevicePosition(new Location(52.52, 13.405));
     }
 
     [Fact]

@@ -43,13 +43,13 @@ public class BackgroundTests(AppFixture app)
             await Lib.Until(() => Monitored.SequenceEqual(["store-1011"]));
             Assert.Equal(app.Data.Geofences.Select(g => (string)g["id"]), app.Get<IStorageService>().LocalDrive.GetCurrentGeofences().Select(g => g.Id));
 
-            Geolocation.SetDevicePosition(Duesseldorf);
+            Geolocation.SetDevicePosition(Duesseldorf, noticed: false); // the last known position is still Berlin
             await jobs.Run("DailyPositionCheckJob");
             await Lib.Until(() => Monitored.SequenceEqual(["store-4021", "store-4106"]));
         }
         finally
         {
-            Geolocation.SetDevicePosition(Berlin);
+            Geolocation.SetDevicePosition(Berlin, noticed: false);
             await jobs.Run("DailyPositionCheckJob");
             await Lib.Until(() => Monitored.SequenceEqual(["store-1011"]));
         }
@@ -131,6 +131,12 @@ public class BackgroundTests(AppFixture app)
             await shell.GoToAsync("//ShoppingListOverviewPage");
             app.App.SendOnAppLinkRequestReceived(new Uri("real://offers/103"));
             await Lib.Until(() => shell.CurrentPage is WeeklyOffersPage { CategoryId: "103" });
+            app.App.SendOnAppLinkRequestReceived(new Uri("real://offers/?pageNumber=3"));
+            await Lib.Until(() => shell.CurrentPage is WeeklyOffersPage { PageNumber: "3", CategoryId: null });
+            await shell.GoToAsync("//ShoppingListOverviewPage");
+            await Lib.Until(() => app.Get<IStorageService>().AllOffersCategories?.Any() == true);
+            app.App.SendOnAppLinkRequestReceived(new Uri("https://www.renbetro.example/markt/wochenprospekte/#kategorie-101"));
+            await Lib.Until(() => shell.CurrentPage is WeeklyOffersPage { CategoryId: "101" });
             await shell.GoToAsync("//ShoppingListOverviewPage");
 
             app.App.SendOnAppLinkRequestReceived(new Uri("https://www.renbetro.example/unbekannt/"));

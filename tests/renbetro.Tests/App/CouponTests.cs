@@ -214,7 +214,8 @@ public class CouponTests(AppFixture app)
         try
         {
             app.App.SendOnAppLinkRequestReceived(new Uri("https://www.renbetro.example/coupons/?c=SOMMER"));
-            await Lib.Until(() => app.Data.Activations.ContainsKey((user.Id, "SOMMER")) && !counted.IsEmpty);
+            app.App.SendOnAppLinkRequestReceived(new Uri("real://coupons?c=FAMILIE")); // the app's own scheme
+            await Lib.Until(() => app.Data.Activations.ContainsKey((user.Id, "SOMMER")) && app.Data.Activations.ContainsKey((user.Id, "FAMILIE")) && counted.Count >= 2);
         }
         finally
         {

@@ -128,6 +128,8 @@ public class DashboardTests(AppFixture app)
         Assert.True(vm.IsContent2OverlayVisible && !vm.IsContent1OverlayVisible);
         buttons.First(b => b.Text == "Zur ersten Seite").SendClicked();
         await Lib.Until(() => Current is WeeklyOffersPage);
+        buttons.Last(b => b.Text == null && b.Command != null).SendClicked(); // the second overlay's close
+        Assert.False(vm.IsContent2OverlayVisible);
     }
 
     [Fact]

@@ -174,7 +174,13 @@ public class OffersTests(AppFixture app)
     public async Task Product_goes_to_the_shopping_list_chosen_in_the_prompt_from_card_and_details()
     {
         var (_, vm) = await Offers("4021");
-        var lists = app.Get<IShoppingListService>().ShoppingListCollection;
+        var service = app.Get<IShoppingListService>();
+        var lists = service.ShoppingListCollection;
+        service.ShoppingListCollection = new() { lists.Last() }; // no list yet: the name prompt is cancelled, nothing is added
+        DialogAnswers.Clear();
+        Card(vm.CurrentCatalogProducts[1]).OnAddProductToShoppingListTapped(null, EventArgs.Empty);
+        service.ShoppingListCollection = lists;
+        Assert.Empty(lists.Last().Entries);
         DialogAnswers.Enqueue("Angebote");
         MessageBus.Instance.Publish(new CreateShoppingListEvent(false));
         DialogAnswers.Clear();

@@ -124,7 +124,7 @@ public class StoreTests(AppFixture app)
     }
 
     [Fact]
-    public async Task Changing_the_store_from_the_shell_by_postcode_with_an_empty_search_in_between()
+    public async Task Changing_the_store_from_the_shell_by_town_or_postcode_with_an_empty_search_in_between()
     {
         var shell = app.Get<CustomerAppShell>();
         await WithMainPage(shell, async () =>
@@ -137,10 +137,10 @@ public class StoreTests(AppFixture app)
             var vm = choice.BindingContext;
             await Lib.Until(() => Nearest(vm) == "1011");
 
-            vm.SearchButtonPressedCommand.Execute("47051");
+            vm.SearchButtonPressedCommand.Execute("duisburg");
             await Lib.Until(() => Nearest(vm) == "4705");
 
-            vm.SearchButtonPressedCommand.Execute("99999"); // a place the geocoder doesn't know
+            vm.SearchButtonPressedCommand.Execute("Atlantis"); // a town the geocoder doesn't know
             Assert.Empty(vm.Stores);
             var empty = (Label)choice.Descendants().OfType<CollectionView>().Single().EmptyView;
             Assert.Equal("Keine Märkte gefunden", empty.Text);

@@ -190,6 +190,7 @@ namespace renbetro.Services.ShoppingList
                         (string)Application.Current.Resources["ViewsBaseDefaultOkButtonText"]);
 
                     currentShoppingList = await CreateShoppingList();
+                    if (currentShoppingList is null) return;
                 }
                 string chosenShoppingListName = obj.CurrentShoppingListName;
                 if (currentShoppingList is null)

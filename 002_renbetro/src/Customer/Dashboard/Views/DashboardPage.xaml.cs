@@ -244,6 +244,10 @@ public partial class DashboardPage : BaseContentPage<DashboardPageViewModel>
         content.Add(CreateContentLinkButton(nameof(DashboardPageViewModel.IsContentLink1Visible), "CurrentContentFeedItem.ContentLink1Url", "CurrentContentFeedItem.ContentLink1Text"));
         content.Add(CreateContentLinkButton(nameof(DashboardPageViewModel.IsContentLink2Visible), "CurrentContentFeedItem.ContentLink2Url", "CurrentContentFeedItem.ContentLink2Text"));
 
+        var closeButton = new Button();
+        closeButton.SetBinding(Button.CommandProperty, nameof(DashboardPageViewModel.OnCloseTappedCommand));
+        content.Add(closeButton);
+
         overlay.Add(content);
         return overlay;
     }

@@ -668,7 +668,7 @@ public class ServiceManager : IServiceManager
         {
             if (uri.StartsWith("real://"))
             {
-                string target = uri.Replace("real://", "").TrimEnd('/');
+                string target = uri.Replace("real://", "").Replace("/?", "?").TrimEnd('/');
 
                 if (DeviceInfo.Platform == DevicePlatform.Android)
                 {
