@@ -51,7 +51,8 @@ public class GeofenceApi(ISharedApiConfigService apiConfigService) : ApiBase, Ge
 
         if (string.IsNullOrEmpty(_apiConfig.AuthToken))
         {
-            throw new InvalidOperationException("A authentication token is required, please call VersionApi.Setup first.");
+            SentrySdk.CaptureException(new InvalidOperationException("A authentication token is required, please call VersionApi.Setup first."));
+            return;
         }
 
         try
