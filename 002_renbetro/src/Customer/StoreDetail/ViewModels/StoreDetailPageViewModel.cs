@@ -157,7 +157,7 @@ public partial class StoreDetailPageViewModel : ViewModelBase
             string closedString = (string)Application.Current.Resources["ViewsStoreDetailPageClosedLabelTest"];
 
             SpecialOpeningHour specialOpeningHour = null;
-            int currentWeek = CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(DateTime.Now, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            int currentWeek = ISOWeek.GetWeekOfYear(DateTime.Now);
 
             for (int dayOfWeek = 0; dayOfWeek < 7; dayOfWeek++)
             {
@@ -282,7 +282,7 @@ public partial class StoreDetailPageViewModel : ViewModelBase
         DateTime jan1 = new DateTime(DateTime.Now.Year, 1, 1);
 
         _ = jan1.DayOfWeek;
-        DateTime firstMondayOfYear = FirstDateOfWeekISO8601(DateTime.Now.Year, weekNumber);
+        DateTime firstMondayOfYear = FirstDateOfWeekISO8601(ISOWeek.GetYear(DateTime.Now), weekNumber);
         return firstMondayOfYear.AddDays(dayOfWeek);
     }
     #endregion
@@ -332,7 +332,14 @@ public partial class StoreDetailPageViewModel : ViewModelBase
         }
         else
         {
-            location = (await Geocoding.GetLocationsAsync(MyStore.Street + ", " + MyStore.LocationLabel + ", Deutschland")).FirstOrDefault();
+            try
+            {
+                location = (await Geocoding.GetLocationsAsync(MyStore.Street + ", " + MyStore.LocationLabel + ", Deutschland")).FirstOrDefault();
+            }
+            catch (Exception ex)
+            {
+                Track.Exception(this + ".NavigateToStore", ex);
+            }
         }
 
         var options = new MapLaunchOptions
