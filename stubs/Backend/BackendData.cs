@@ -138,6 +138,7 @@ public sealed class BackendData
             r["parent"] = "0";
             r["icon_url"] = $"{host}/images/categories/{S(c["id"])}.png";
             r["mobile_ad_image"] = $"{host}/images/categories/{S(c["id"])}.png";
+            r["mobile_ad_url"] = $"{host}/realangebote/kategorien/{S(c["id"])}/";
             r["count_offers"] = count.ToString();
             r["anchor"] = $"#kategorie-{S(c["id"])}";
             list.Add(r);

@@ -72,6 +72,9 @@ public class OffersTests(AppFixture app)
         DialogAnswers.Clear();
         await Lib.Until(() => Titles(vm).SequenceEqual(["Bio-Äpfel", "Rispentomaten"]));
         Assert.EndsWith("/images/categories/101.png", vm.CurrentAdvertisement.ImageUrl);
+        int opened = DeviceRequests.Log.Count;
+        vm.OnAdsItemTapped.Execute(null);
+        await Lib.Until(() => DeviceRequests.Log.Skip(opened).Contains($"Browser {AppFixture.BackendUrl}/realangebote/kategorien/101/"));
 
         await Shell.GoToAsync("//WeeklyOffersPage?categoryId=202");
         await Lib.Until(() => Titles(vm).SequenceEqual(["Gartenschlauch", "Blumenerde"]));

@@ -548,7 +548,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
                     SetCategoryFilterLabelText(SelectedCategory.Title);
                 
-                    CurrentCatalogProducts.Clear();
+                    CurrentCatalogProducts = new ObservableCollection<Product>();
 
                     foreach (Product offerProduct in offerProducts)
                     {
@@ -566,6 +566,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
                         {
                             Layout = FeedItemLayoutVariant.TextBelow,
                             ImageUrl = SelectedCategory.MobileAdImage,
+                            Link = SelectedCategory.MobileAdUrl,
                         };
 
                         CurrentAdvertisement = adModel;
@@ -646,7 +647,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
         string TAG = $"{this}.OnAdsItemTappedAction";
         try
         {
-            var currentAdItem = CurrentAdvertisements.Items[0];
+            var currentAdItem = CurrentAdvertisement;
 
             if (currentAdItem == null) return;
          
