@@ -727,12 +727,12 @@ public class ServiceManager : IServiceManager
 
                         if (cameraStatus != PermissionStatus.Granted && DeviceInfo.Platform == DevicePlatform.Android)
                         {
-                            cameraStatus = Task.Run(() => Permissions.RequestAsync<Permissions.Camera>()).Result;
+                            cameraStatus = await Permissions.RequestAsync<Permissions.Camera>();
                         }
 
                         if (cameraStatus != PermissionStatus.Granted && DeviceInfo.Platform == DevicePlatform.iOS && cameraStatus == PermissionStatus.Unknown)
                         {
-                            cameraStatus = Task.Run(() => Permissions.RequestAsync<Permissions.Camera>()).Result;
+                            cameraStatus = await Permissions.RequestAsync<Permissions.Camera>();
                         }
 
                         if (cameraStatus == PermissionStatus.Granted)
