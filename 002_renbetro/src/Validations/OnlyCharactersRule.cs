@@ -18,7 +18,7 @@ public class OnlyCharactersRule<T> : IValidationRule<T>
         }
 
         var str = value as string;
-        Regex regex = new Regex("^[a-zA-ZÄäÖöÜü\\- ]+$");
+        Regex regex = new Regex("^[a-zA-ZÄäÖöÜüß\\- ]+$");
         return regex.Match(str).Success;
     }
 }
