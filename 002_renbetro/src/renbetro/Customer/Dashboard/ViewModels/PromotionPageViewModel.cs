@@ -130,7 +130,7 @@ namespace renbetro.Customer.Dashboard.ViewModels
                     await EvaluateJavascript("real.SSO.ensureOverlayLoaded(function() {real.SSO.loginByToken('" + token + "')});");
                     Dispatcher.GetForCurrentThread().StartTimer(TimeSpan.FromMilliseconds(500), () =>
                     {
-                        EvaluateJavascript("location.reload();");
+                        EvaluateJavascript?.Invoke("location.reload();");
                         return false;
                     });
                 }
