@@ -51,7 +51,9 @@ public partial class PermissionsPageViewModel : ViewModelBase
             {
                 _storageService.SetOneSignalConsent(true);
                 _oneSingalService.Instance.PushEnabled = true;
+            }
 
+            {
                 PermissionStatus status = PermissionStatus.Unknown;
                 if (DeviceInfo.Platform == DevicePlatform.Android)
                 {
