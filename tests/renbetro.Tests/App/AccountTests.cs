@@ -258,6 +258,13 @@ public class AccountTests(AppFixture app)
         Assert.Null(employees.Employee);
         restarted.Start();
         Assert.False(restarted.IsVerified);
+
+        // a card the server no longer verifies is not loaded again at the next start
+        await employees.Verify("100234", "8812");
+        await Lib.Until(() => { restarted.Start(); return restarted.IsVerified; });
+        await employees.Verify("100871", "8812");
+        restarted.Start();
+        Assert.False(restarted.IsVerified);
     }
 
     [Fact]

@@ -54,6 +54,7 @@ namespace renbetro.Services.Employee {
                 // no longer verified, log out
                 Employee = null;
                 IsVerified = false;
+                _storageService.DeleteEmployeeData();
                 EventBus.Maui.MessageBus.Instance.Publish(new EmployeeStatusUpdateEvent(false, false)); // notify UI of status change
 
             } catch (Exception ex) {
