@@ -1,4 +1,5 @@
 using System.Globalization;
+using Microsoft.Maui.Networking;
 using QualaLia;
 using QualaLia.Models;
 using QualaLia.Schemas.Offers.Categories;
@@ -35,9 +36,19 @@ public class CatalogTests(AppFixture app)
     public async Task Catalogue_pages_with_their_offers()
     {
         await Lib.PointLibraries();
+        // a load while offline leaves nothing behind that answers the next load a second time
+        Connectivity.SetNetworkAccess(NetworkAccess.None);
+        CatalogService.Instance.LoadCatalogData("4021");
+        Connectivity.SetNetworkAccess(NetworkAccess.Internet);
+        int ready = 0;
+        EventHandler<EventArgs> count = (sender, _) => { if (sender == CatalogService.Instance) Interlocked.Increment(ref ready); };
+        CatalogService.Instance.CatalogDataReady += count;
         // the app listens to the same singletons and may answer first: wait for the library's own pages with their offers
         CatalogService.Instance.LoadCatalogData("4021");
-        await Lib.Until(() => CatalogService.Instance.Catalogs?.Any(c => c.Kind == CatalogType.StoreCatalog && c.Pages.Any(p => p.Products?.Count > 0)) == true);
+        await Lib.Until(() => ready > 0 && CatalogService.Instance.Catalogs?.Any(c => c.Kind == CatalogType.StoreCatalog && c.Pages.Any(p => p.Products?.Count > 0)) == true);
+        await Task.Delay(1000);
+        CatalogService.Instance.CatalogDataReady -= count;
+        Assert.Equal(1, ready);
         var leaflet = CatalogService.Instance.Catalogs.Single(c => c.Kind == CatalogType.StoreCatalog);
         Assert.Equal([2, 3, 3, 3], leaflet.Pages.Select(p => p.Products.Count));
         Assert.Equal("Rinderhackfleisch", leaflet.Pages[1].Products[0].Titel);

@@ -104,6 +104,7 @@ namespace QualaLia {
         {
             try
             {
+                StoreCatalogService.Instance.StoreCatalogReceived -= OnStoreCatalogReceived;
                 StoreCatalogService.Instance.StoreCatalogReceived += OnStoreCatalogReceived;
 
                 if (year == DateTime.Now.Year && weekOfYear == _currentWeekOfYear)
@@ -123,7 +124,7 @@ namespace QualaLia {
 
         #region Private Methods
 
-        private void OnStoreCatalogReceived(object sender, EventArgs e)
+        private async void OnStoreCatalogReceived(object sender, EventArgs e)
         {
             try
             {
@@ -142,7 +143,7 @@ namespace QualaLia {
                         {
                             var catalogtask = GetCatalog(flyer);
 
-                            if (catalogtask.Result is CatalogModel model)
+                            if (await catalogtask is CatalogModel model)
                             {
                                 Catalogs.Add(model);
                             }
