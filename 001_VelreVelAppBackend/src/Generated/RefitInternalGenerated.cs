@@ -67,9 +67,9 @@ namespace Refit.Implementation {
             }
 
             /// <inheritdoc />
-            public global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>> GetConfig(string authToken, string appId, string platfrom)
+            public global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>> GetConfig(string authToken, string appId, string platform)
             {
-                var arguments = new object[] { authToken, appId, platfrom };
+                var arguments = new object[] { authToken, appId, platform };
                 return (global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>>) requestBuilder.BuildRestResultFuncForMethod("GetConfig", new global::System.Type[] { typeof(string), typeof(string), typeof(string) } )(Client, arguments);
             }
             
@@ -81,9 +81,9 @@ namespace Refit.Implementation {
 			[global::VelreVel.AppBackendRefitInternalGenerated.Preserve]
 			[global::System.Reflection.Obfuscation(Exclude=true)]
 			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-			global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>> global::VelreVel.AppBackend.Api.Interfaces.IAppConfigApi.GetConfig(string authToken, string appId, string platfrom)
+			global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>> global::VelreVel.AppBackend.Api.Interfaces.IAppConfigApi.GetConfig(string authToken, string appId, string platform)
 			{
-				var arguments = new object[] { authToken, appId, platfrom };
+				var arguments = new object[] { authToken, appId, platform };
 				return (global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppConfigModel>>) requestBuilder.BuildRestResultFuncForMethod("GetConfig", new global::System.Type[] { typeof(string), typeof(string), typeof(string) } )(Client, arguments);
 			}
 			#endif
@@ -505,9 +505,9 @@ namespace Refit.Implementation {
             }
 
             /// <inheritdoc />
-            public global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>> GetNotice(string authToken, string appId, string platfrom)
+            public global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>> GetNotice(string authToken, string appId, string platform)
             {
-                var arguments = new object[] { authToken, appId, platfrom };
+                var arguments = new object[] { authToken, appId, platform };
                 return (global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>>) requestBuilder.BuildRestResultFuncForMethod("GetNotice", new global::System.Type[] { typeof(string), typeof(string), typeof(string) } )(Client, arguments);
             }
             
@@ -519,9 +519,9 @@ namespace Refit.Implementation {
 			[global::VelreVel.AppBackendRefitInternalGenerated.Preserve]
 			[global::System.Reflection.Obfuscation(Exclude=true)]
 			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-			global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>> global::VelreVel.AppBackend.Api.Interfaces.INoticeApi.GetNotice(string authToken, string appId, string platfrom)
+			global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>> global::VelreVel.AppBackend.Api.Interfaces.INoticeApi.GetNotice(string authToken, string appId, string platform)
 			{
-				var arguments = new object[] { authToken, appId, platfrom };
+				var arguments = new object[] { authToken, appId, platform };
 				return (global::System.Threading.Tasks.Task<global::Refit.ApiResponse<global::VelreVel.AppBackend.Model.AppNoticeModel>>) requestBuilder.BuildRestResultFuncForMethod("GetNotice", new global::System.Type[] { typeof(string), typeof(string), typeof(string) } )(Client, arguments);
 			}
 			#endif

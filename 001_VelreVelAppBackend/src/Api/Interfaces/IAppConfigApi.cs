@@ -6,5 +6,5 @@ namespace VelreVel.AppBackend.Api.Interfaces;
 public interface IAppConfigApi
 {
     [Get("/api/v1/AppConfig/{appId}/{platform}")]
-    Task<ApiResponse<AppConfigModel>> GetConfig([Header("X-API-Authorization")] string authToken, [AliasAs("appId")] string appId, [AliasAs("platform")] string platfrom);
+    Task<ApiResponse<AppConfigModel>> GetConfig([Header("X-API-Authorization")] string authToken, [AliasAs("appId")] string appId, [AliasAs("platform")] string platform);
 }
