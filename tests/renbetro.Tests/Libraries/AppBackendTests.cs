@@ -204,7 +204,7 @@ public class AppBackendTests(AppFixture app)
         Assert.True(all.Items.Single(s => s.StoreId == "4705").IsClosed);
         Assert.True(all.Items.Single(s => s.StoreId == "1011").IsNotAdvertising);
         Assert.Equal("renbetro Mönchengladbach", Assert.Single((await Stores(() => api.GetStore("4106"))).Items).Name);
-        Assert.False((await Stores(() => api.GetStore("9999"))).IsSucess);
+        Assert.False((await Stores(() => api.GetStore("9999"))).IsSuccess);
     }
 
     [Fact]

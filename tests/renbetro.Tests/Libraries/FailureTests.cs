@@ -22,7 +22,7 @@ public class FailureTests
         try
         {
             var offline = await AllStores(Lib.Api<StoresApiInterface>());
-            Assert.Equal((false, "APP CURRENTLY OFFLINE"), (offline.IsSucess, offline.Message));
+            Assert.Equal((false, "APP CURRENTLY OFFLINE"), (offline.IsSuccess, offline.Message));
             Assert.Equal("failed", (await Lib.Api<OffersApiInterface>().GetOffers("4021", 1, "de")).Stat);
             Assert.Equal("Offline", (await Lib.Api<EmployeeApiInterface>().Verify("100234", "8812")).Message);
             Assert.Null(await OffersService.Instance.GetOffersForPage("4021", 1));
@@ -33,7 +33,7 @@ public class FailureTests
         }
 
         var refused = await AllStores(Lib.Api<StoresApiInterface>("wrong-token"));
-        Assert.Equal((false, "BadRequest - FAILED"), (refused.IsSucess, refused.Message));
+        Assert.Equal((false, "BadRequest - FAILED"), (refused.IsSuccess, refused.Message));
         Assert.Null(await Lib.Api<AppConfigApiInterface>("wrong-token").GetConfig("com.example.mobileapp", "Android"));
         var verify = await Lib.Api<EmployeeApiInterface>("wrong-token").Verify("100234", "8812");
         Assert.False(verify.IsVerified);

@@ -8,14 +8,14 @@ namespace VelreVel.AppBackend.Events.Models
     {
         public string Bkz { get; set; }
         public List<StoreInfoModel> Items { get; set; }
-        public bool IsSucess { get; set; }
+        public bool IsSuccess { get; set; }
         public string Message { get; set; }
 
         public StoreEventArgs(string bkz, List<StoreInfoModel> items)
         {
             Bkz = bkz;
             Items = items;
-            IsSucess = true;
+            IsSuccess = true;
             Message = "OK";
         }
 
@@ -23,7 +23,7 @@ namespace VelreVel.AppBackend.Events.Models
         {
             Bkz = bkz;
             Items = new List<StoreInfoModel>();
-            IsSucess = success;
+            IsSuccess = success;
             Message = message;
         }
     }

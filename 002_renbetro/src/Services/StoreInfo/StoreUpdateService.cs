@@ -108,7 +108,7 @@ public class StoreUpdateService : IStoreUpdateService
         {
             ApiEvents.Instance.Stores.RequestComplete -= OnStoresApiRequestComplete;
 
-            if (e.Bkz.ToLower().Equals("all") && e.IsSucess && e.Items.Any())
+            if (e.Bkz.ToLower().Equals("all") && e.IsSuccess && e.Items.Any())
             {
                 _stores = e.Items;
                 var store = _stores.Where(s => s.StoreId.Equals(_storageService.MyStore?.Bkz));
@@ -119,7 +119,7 @@ public class StoreUpdateService : IStoreUpdateService
                         store.First().IsClosed, store.First().IsNotAdvertising));
                 }
             }
-            else if (e.IsSucess && e.Items.Any())
+            else if (e.IsSuccess && e.Items.Any())
             {
                 var store = e.Items.First();
                 var stores = _stores.Where(s => s.StoreId.Equals(store.StoreId));
