@@ -24,7 +24,7 @@ public interface IServiceManager
 
     void RegisterDeeplinkUri(string target, string uri);
 
-    string GetDeeplingUriByTarget(string target);
+    string GetDeeplinkUriByTarget(string target);
 
     void OpenDeeplinkUri(string uri);
 }

@@ -520,7 +520,7 @@ public class ServiceManager : IServiceManager
                 });
             }
             #region Old Category Deeplinks
-            else if (uri.StartsWith(GetDeeplingUriByTarget("Offers")) && uri.Contains('#'))
+            else if (uri.StartsWith(GetDeeplinkUriByTarget("Offers")) && uri.Contains('#'))
             {
                 int lastIndexOf = uri.LastIndexOf('#');
                 string anchor = uri.Substring(lastIndexOf);
@@ -597,9 +597,9 @@ public class ServiceManager : IServiceManager
         return false;
     }
 
-    public string GetDeeplingUriByTarget(string target)
+    public string GetDeeplinkUriByTarget(string target)
     {
-        string tag = this + ".GetDeeplingUriByTarget";
+        string tag = this + ".GetDeeplinkUriByTarget";
         try
         {
             if (_registeredUris == null)

@@ -558,7 +558,7 @@ namespace renbetro.Customer.Dashboard.ViewModels
                         }
                         else
                         {
-                            var deeplinkUri = _serviceManager.GetDeeplingUriByTarget(feedItem.LinkUrl);
+                            var deeplinkUri = _serviceManager.GetDeeplinkUriByTarget(feedItem.LinkUrl);
                             _serviceManager.ProcessDeeplink(deeplinkUri.ToString());
                         }
                     }

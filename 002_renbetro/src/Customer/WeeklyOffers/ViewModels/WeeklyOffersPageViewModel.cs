@@ -662,7 +662,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
             if (currentAdItem.FeedItemType == FeedItemType.DeepLink)
             {
                 Analytics.Instance.OnNavigateTo($"DeepLink: {currentAdItem.Link}", currentAdItem.Position);
-                var deeplink = _serviceManager.GetDeeplingUriByTarget(currentAdItem.Link);
+                var deeplink = _serviceManager.GetDeeplinkUriByTarget(currentAdItem.Link);
                 _serviceManager.ProcessDeeplink(deeplink);
                 
                 return;
