@@ -50,7 +50,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
     private EventBus.Maui.Interfaces.ISubscription<CatalogPageSelectedEvent> CatalogPageSelectedSub;
     private EventBus.Maui.Interfaces.ISubscription<AdsReceivedEvent> AdsReceivedSub;
     private EventBus.Maui.Interfaces.ISubscription<AllOffersCategoriesLoadedEvent> AllOffersCategoriesLoadedSub;
-    private EventBus.Maui.Interfaces.ISubscription<StoresReceivedEvent> StoresRecievedEvntSub;
+    private EventBus.Maui.Interfaces.ISubscription<StoresReceivedEvent> StoresReceivedEventSub;
     private EventBus.Maui.Interfaces.ISubscription<NavigatedEvent> NavigatedEventSub;
 
     #endregion
@@ -376,7 +376,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
             if ( result == _languageService.GetResource("ViewsWeeklyOffersPageDeeplinkStoreChangeAnswerYes") )
             {
-                StoresRecievedEvntSub = MessageBus.Instance
+                StoresReceivedEventSub = MessageBus.Instance
                     .Subscribe<StoresReceivedEvent>((e) => {
                         if (e != null && e.Stores != null && e.Stores.Any())
                         {
@@ -388,7 +388,7 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
                             }
                         }
                         
-                        MessageBus.Instance.UnSubscribe<StoresReceivedEvent>(StoresRecievedEvntSub);
+                        MessageBus.Instance.UnSubscribe<StoresReceivedEvent>(StoresReceivedEventSub);
                     });
                 _storeSearchService.GetAllStores();
             }
