@@ -14,7 +14,7 @@ namespace renbetro.Features.OnBoarding.ViewModels;
 public partial class PermissionsPageViewModel : ViewModelBase
 {
     private readonly IConfigurationService _configurationService;
-    private readonly IOneSignalService _oneSingalService;
+    private readonly IOneSignalService _oneSignalService;
     private readonly IStorageService _storageService;
     private readonly Shiny.Locations.IGeofenceManager _geofenceManager;
 
@@ -28,7 +28,7 @@ public partial class PermissionsPageViewModel : ViewModelBase
         Shiny.Locations.IGeofenceManager geofenceManager)
     {
         _configurationService = configurationService;
-        _oneSingalService = oneSignalService;
+        _oneSignalService = oneSignalService;
         _storageService = storageService;
         _geofenceManager = geofenceManager;
         Initialize();
@@ -43,14 +43,14 @@ public partial class PermissionsPageViewModel : ViewModelBase
         {
             ShowLoadingOverlay();
 
-            _oneSingalService.Instance.PrivacyConsent = true; // User must consent privacy
-            var oneSingalState = await _oneSingalService.Instance.PromptForPushNotificationsWithUserResponse(); // Prompts the user for notification permissions. .. This is a special case because user notifications also provide a unique callback when the user responds to the prompt which is helpful for custom workflows around push.
-            Track.Info(logTag, $"OneSignal State: {oneSingalState}");
+            _oneSignalService.Instance.PrivacyConsent = true; // User must consent privacy
+            var oneSignalState = await _oneSignalService.Instance.PromptForPushNotificationsWithUserResponse(); // Prompts the user for notification permissions. .. This is a special case because user notifications also provide a unique callback when the user responds to the prompt which is helpful for custom workflows around push.
+            Track.Info(logTag, $"OneSignal State: {oneSignalState}");
 
-            if (oneSingalState != OneSignalSDK.DotNet.Core.NotificationPermission.NotDetermined && oneSingalState != OneSignalSDK.DotNet.Core.NotificationPermission.Denied)
+            if (oneSignalState != OneSignalSDK.DotNet.Core.NotificationPermission.NotDetermined && oneSignalState != OneSignalSDK.DotNet.Core.NotificationPermission.Denied)
             {
                 _storageService.SetOneSignalConsent(true);
-                _oneSingalService.Instance.PushEnabled = true;
+                _oneSignalService.Instance.PushEnabled = true;
             }
 
             {
@@ -272,7 +272,7 @@ public partial class PermissionsPageViewModel : ViewModelBase
 
     private void SubscribeEvents()
     {
-        _oneSingalService.Instance.PushSubscriptionStateChanged += OnPushSubscriptionStateChanged;   // Register state change handler for Push Subscription
+        _oneSignalService.Instance.PushSubscriptionStateChanged += OnPushSubscriptionStateChanged;   // Register state change handler for Push Subscription
     }
 
     private void OnPushSubscriptionStateChanged(OneSignalSDK.DotNet.Core.PushSubscriptionState current, OneSignalSDK.DotNet.Core.PushSubscriptionState previous)
