@@ -389,7 +389,7 @@ namespace QualaLia
             return null;
         }
 
-        public async Task<CategorySchema> GetOfferCategoires(OfferCategoryType type, string bkz)
+        public async Task<CategorySchema> GetOfferCategories(OfferCategoryType type, string bkz)
         {
             try
             {
