@@ -89,35 +89,28 @@ namespace VelreVel.AppBackend.Api
 
                 if (response!.Result.Content != null)
                 {
-                    var apiRespose = response.Result;
-
-                    return ((HttpStatusCode StatusCode, IEnumerable<CouponDetails>? CouponDetails))
-                        (HttpStatusCode.OK, apiRespose.Content);
+                    return (HttpStatusCode.OK, response.Result.Content);
                 }
 
-                return ((HttpStatusCode StatusCode, IEnumerable<CouponDetails>? CouponDetails))
-                    (HttpStatusCode.BadRequest, null);
+                return (HttpStatusCode.BadRequest, null);
             }
             catch (UriFormatException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, IEnumerable<CouponDetails>? CouponDetails))
-                    (HttpStatusCode.BadRequest, null);
+                return (HttpStatusCode.BadRequest, null);
             }
             catch (ArgumentException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, IEnumerable<CouponDetails>? CouponDetails))
-                    (HttpStatusCode.BadGateway, null);
+                return (HttpStatusCode.BadGateway, null);
             }
             catch (Exception ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, IEnumerable<CouponDetails>? CouponDetails))
-                    (HttpStatusCode.InternalServerError, null);
+                return (HttpStatusCode.InternalServerError, null);
             }
         }
 
@@ -184,35 +177,28 @@ namespace VelreVel.AppBackend.Api
 
                 if (response!.Result.Content != null)
                 {
-                    var apiRespose = response.Result;
-
-                    return ((HttpStatusCode StatusCode, CouponsAvailableResponse? CouponsAvailable))
-                        (HttpStatusCode.OK, apiRespose.Content);
+                    return (HttpStatusCode.OK, response.Result.Content);
                 }
 
-                return ((HttpStatusCode StatusCode, CouponsAvailableResponse? CouponsAvailable))
-                    (HttpStatusCode.BadRequest, null);
+                return (HttpStatusCode.BadRequest, null);
             }
             catch (UriFormatException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, CouponsAvailableResponse? CouponsAvailable))
-                    (HttpStatusCode.BadRequest, null);
+                return (HttpStatusCode.BadRequest, null);
             }
             catch (ArgumentException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, CouponsAvailableResponse? CouponsAvailable))
-                    (HttpStatusCode.BadGateway, null);
+                return (HttpStatusCode.BadGateway, null);
             }
             catch (Exception ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, CouponsAvailableResponse? CouponsAvailable))
-                    (HttpStatusCode.InternalServerError, null);
+                return (HttpStatusCode.InternalServerError, null);
             }
         }
 
@@ -269,33 +255,28 @@ namespace VelreVel.AppBackend.Api
 
                 if(response.Outcome == OutcomeType.Successful)
                 {
-                    return ((HttpStatusCode StatusCode, bool IsSuccess))
-                        (HttpStatusCode.OK, true);
+                    return (HttpStatusCode.OK, true);
                 }
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadRequest, false);
+                return (HttpStatusCode.BadRequest, false);
             }
             catch (UriFormatException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadRequest, false);
+                return (HttpStatusCode.BadRequest, false);
             }
             catch (ArgumentException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadGateway, false);
+                return (HttpStatusCode.BadGateway, false);
             }
             catch (Exception ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.InternalServerError, false);
+                return (HttpStatusCode.InternalServerError, false);
             }
         }
 
@@ -351,33 +332,28 @@ namespace VelreVel.AppBackend.Api
 
                 if (response.Outcome == OutcomeType.Successful)
                 {
-                    return ((HttpStatusCode StatusCode, bool IsSuccess))
-                        (HttpStatusCode.OK, true);
+                    return (HttpStatusCode.OK, true);
                 }
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadRequest, false);
+                return (HttpStatusCode.BadRequest, false);
             }
             catch (UriFormatException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadRequest, false);
+                return (HttpStatusCode.BadRequest, false);
             }
             catch (ArgumentException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.BadGateway, false);
+                return (HttpStatusCode.BadGateway, false);
             }
             catch (Exception ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, bool IsSuccess))
-                    (HttpStatusCode.InternalServerError, false);
+                return (HttpStatusCode.InternalServerError, false);
             }
         }
         #endregion

@@ -78,33 +78,28 @@ namespace VelreVel.AppBackend.Api
 
                 if (response.Outcome == OutcomeType.Successful && response.Result != null && response.Result.Content != null)
                 {
-                    return ((HttpStatusCode StatusCode, EmployeeVerificationResponse? Response))
-                        (HttpStatusCode.OK, response.Result.Content);
+                    return (HttpStatusCode.OK, response.Result.Content);
                 }
 
-                return ((HttpStatusCode StatusCode, EmployeeVerificationResponse? Response))
-                    (HttpStatusCode.BadRequest, new EmployeeVerificationResponse { IsVerified = false, Message = "BadRequest", Timestamp = DateTime.UtcNow });
+                return (HttpStatusCode.BadRequest, new EmployeeVerificationResponse { IsVerified = false, Message = "BadRequest", Timestamp = DateTime.UtcNow });
             }
             catch (UriFormatException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, EmployeeVerificationResponse? Response))
-                    (HttpStatusCode.BadRequest, new EmployeeVerificationResponse { IsVerified = false, Message = "BadRequest", Timestamp = DateTime.UtcNow });
+                return (HttpStatusCode.BadRequest, new EmployeeVerificationResponse { IsVerified = false, Message = "BadRequest", Timestamp = DateTime.UtcNow });
             }
             catch (ArgumentException ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, EmployeeVerificationResponse? Response))
-                    (HttpStatusCode.BadGateway, new EmployeeVerificationResponse { IsVerified = false, Message = "BadGateway", Timestamp = DateTime.UtcNow });
+                return (HttpStatusCode.BadGateway, new EmployeeVerificationResponse { IsVerified = false, Message = "BadGateway", Timestamp = DateTime.UtcNow });
             }
             catch (Exception ex)
             {
                 SentrySdk.CaptureException(ex);
 
-                return ((HttpStatusCode StatusCode, EmployeeVerificationResponse? Response))
-                    (HttpStatusCode.InternalServerError, new EmployeeVerificationResponse { IsVerified = false, Message = "InternalServerError", Timestamp = DateTime.UtcNow });
+                return (HttpStatusCode.InternalServerError, new EmployeeVerificationResponse { IsVerified = false, Message = "InternalServerError", Timestamp = DateTime.UtcNow });
             }
         }
         #endregion
