@@ -61,14 +61,13 @@ public class AdsApiService : IAdsApiService
         var tag = $"{this}.OnFeedApiRequestCompleted";
         try
         {
-            var eventArgs = e as AdEventArgs;
             currentAdvertisements = new Advertisements()
             {
-                Bkz = eventArgs.Bkz,
-                Position = eventArgs.Position,
-                Items = eventArgs.Items,
-                IsSuccess = eventArgs.IsSuccess,
-                Message = eventArgs.Message
+                Bkz = e.Bkz,
+                Position = e.Position,
+                Items = e.Items,
+                IsSuccess = e.IsSuccess,
+                Message = e.Message
             };
 
             if (currentAdvertisements != null && currentAdvertisements.Position != null && currentAdvertisements.Position.Equals("offers"))
@@ -79,9 +78,9 @@ public class AdsApiService : IAdsApiService
                 _storageService.CurrentPaybackAdvertisements = currentAdvertisements;
             }
             
-            Console.WriteLine(eventArgs.Message);
+            Console.WriteLine(e.Message);
             
-            MessageBus.Instance.Publish(new AdsReceivedEvent(eventArgs, true));
+            MessageBus.Instance.Publish(new AdsReceivedEvent(e, true));
         }
         catch (Exception ex)
         {

@@ -69,7 +69,7 @@ public partial class StoreDetailPage : BaseContentPage<StoreDetailPageViewModel>
         var methodName = $"{this}.OnOtherServicesGridPropertyChanged";
         try
         {
-            var viewModel = this.BindingContext as StoreDetailPageViewModel;
+            var viewModel = this.BindingContext;
             if (viewModel == null)
             {
                 return;

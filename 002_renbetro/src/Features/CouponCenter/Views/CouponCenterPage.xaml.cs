@@ -42,7 +42,7 @@ public partial class CouponCenterPage : BaseContentPage<CouponCenterPageViewMode
         {
             base.OnAppearing();
 
-            var viewModel = (CouponCenterPageViewModel)BindingContext;
+            var viewModel = BindingContext;
 
             if (viewModel is null)
                 return;
@@ -72,7 +72,7 @@ public partial class CouponCenterPage : BaseContentPage<CouponCenterPageViewMode
         {
             base.OnDisappearing();
 
-            var viewModel = (CouponCenterPageViewModel)BindingContext;
+            var viewModel = BindingContext;
 
             if (viewModel is null)
                 return;
