@@ -19,7 +19,7 @@ static class ProductRoutes
             {
                 ["status"] = "ok",
                 ["timestamp"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
-                ["result"] = new JsonArray(found.Select(p => (JsonNode)p.DeepClone()).ToArray())
+                ["result"] = new JsonArray(found.Select(p => p.DeepClone()).ToArray())
             });
         }
 

@@ -89,7 +89,7 @@ namespace Microsoft.Maui.ApplicationModel
             }
         }
 
-        static List<string> Read(string key) => (Preferences.Get(key, (string)null) ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries).ToList();
+        static List<string> Read(string key) => (Preferences.Get(key, null) ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries).ToList();
 
         public static bool IsFirstLaunchEver { get { Track(); return firstEver; } }
         public static bool IsFirstLaunchForCurrentVersion { get { Track(); return firstVersion; } }

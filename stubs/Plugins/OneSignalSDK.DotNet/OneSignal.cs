@@ -74,7 +74,7 @@ namespace OneSignalSDK.DotNet.Core
         void UpdateState()
         {
             if (AppId == null || (RequiresPrivacyConsent && !PrivacyConsent)) return;
-            var playerId = Preferences.Get(PlayerKey, (string)null);
+            var playerId = Preferences.Get(PlayerKey, null);
             if (string.IsNullOrEmpty(playerId)) Preferences.Set(PlayerKey, playerId = Guid.NewGuid().ToString());
             var previous = PushSubscriptionState;
             var current = new PushSubscriptionState { userId = playerId, pushToken = playerId, isSubscribed = PushEnabled };
