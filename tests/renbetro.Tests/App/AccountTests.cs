@@ -159,7 +159,7 @@ public class AccountTests(AppFixture app)
         var switcher = new LangSwitcherView();
         try
         {
-            Tap((View)switcher.Content);
+            Tap(switcher.Content);
             var page = Assert.IsType<LangSwitcherPage>(Shell.CurrentPage);
             Assert.True(Tick(page, "German").IsVisible);
             storage.OffersRequireRefresh = false;
@@ -175,7 +175,7 @@ public class AccountTests(AppFixture app)
             restarted.Init();
             Assert.Equal("en", restarted.CurrentCulture.TwoLetterISOLanguageName);
 
-            Tap((View)switcher.Content);
+            Tap(switcher.Content);
             page = Assert.IsType<LangSwitcherPage>(Shell.CurrentPage);
             Assert.True(Tick(page, "English").IsVisible);
             Assert.False(Tick(page, "German").IsVisible);

@@ -49,7 +49,7 @@ public class DashboardTests(AppFixture app)
         await ChooseStore("4021");
         var page = app.Get<DashboardPage>();
         page.SendAppearing();
-        var vm = (DashboardPageViewModel)page.BindingContext;
+        var vm = page.BindingContext;
         await Lib.Until(() => vm.FeedItemsList == app.Get<IFeedApiService>().FeedItemsList);
         return (page, vm);
     }

@@ -282,7 +282,7 @@ public class OffersTests(AppFixture app)
         if (!Shell.IsAppeared) Shell.SendAppearing();
         await Shell.GoToAsync("//WeeklyOffersPage");
         var page = Assert.IsType<WeeklyOffersPage>(Shell.CurrentPage);
-        var vm = (WeeklyOffersPageViewModel)page.BindingContext;
+        var vm = page.BindingContext;
 
         var stores = new TaskCompletionSource<StoresReceivedEvent>();
         TaskCompletionSource categories = new(), ads = new();

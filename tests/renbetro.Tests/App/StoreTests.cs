@@ -53,7 +53,7 @@ public class StoreTests(AppFixture app)
         await Lib.Until(() => vm.Stores.Any(s => s.Bkz == bkz) && (!nearest || Nearest(vm) == bkz));
         var card = (StoreCardView)page.Descendants().OfType<CollectionView>().Single().ItemTemplate.CreateContent();
         card.BindingContext = vm.Stores.Single(s => s.Bkz == bkz);
-        ((View)card.Content).GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(card.Content);
+        card.Content.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(card.Content);
     }
 
     static string Nearest(OnBoardingPageViewModel vm) => vm.Stores.Count == 0 ? null : vm.Stores.MinBy(s => s.Distance).Bkz;
@@ -162,7 +162,7 @@ public class StoreTests(AppFixture app)
             var shellVm = (CustomerAppShellViewModel)app.Get<CustomerAppShell>().BindingContext;
             await shellVm.ShowStoreCommand.ExecuteAsync(null);
             var page = Assert.IsType<StoreDetailPage>(Nav.ModalStack.Last());
-            var vm = (StoreDetailPageViewModel)page.BindingContext;
+            var vm = page.BindingContext;
             var texts = page.Descendants().OfType<Label>().Select(l => l.Text).ToList();
             var today = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? "Heute geschlossen" : "Heute bis 22:00 Uhr geöffnet";
             Assert.Superset(new HashSet<string> { "renbetro Düsseldorf", "Friedrichstraße 129", "40213 Düsseldorf", today }, texts.ToHashSet());

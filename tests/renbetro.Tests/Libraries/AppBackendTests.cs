@@ -163,10 +163,10 @@ public class AppBackendTests(AppFixture app)
         Assert.Empty((await api.GetOffers("4021", 2, "en")).Result.Angebote);
         Assert.Empty((await api.GetOffers("1011", 1, "de")).Result.Angebote);
 
-        var food = await api.GetCategories((OfferCategoryType)0, "4021", "fr");
+        var food = await api.GetCategories(OfferCategoryType.Food, "4021", "fr");
         Assert.Equal(["101", "102", "103"], food.Result.Kategorien.Select(c => c.id));
         Assert.Equal(("Fruits et légumes", "2"), (food.Result.Kategorien[0].titel, food.Result.Kategorien[0].count_offers));
-        var nonFood = await api.GetCategories((OfferCategoryType)1, "4021", "en");
+        var nonFood = await api.GetCategories(OfferCategoryType.NonFood, "4021", "en");
         Assert.Equal(["Household", "Garden", "Electronics"], nonFood.Result.Kategorien.Select(c => c.titel));
 
         var garden = await api.GetOffersByCategory("202", "4021", "en");

@@ -63,7 +63,7 @@ public class CatalogTests(AppFixture app)
         var offers = OffersService.Instance;
         Assert.Equal(["A1006", "A2001", "A2002"], (await offers.GetOffersForPage("4021", 3)).Result.Angebote.Select(o => o.Id));
         Assert.Equal(["Bio-Äpfel", "Rispentomaten"], (await offers.GetOffersForCategory("101", "1", "4021")).Result.Angebote.Select(o => o.Titel));
-        var nonFood = await offers.GetOfferCategories((OfferCategoryType)1, "4106");
+        var nonFood = await offers.GetOfferCategories(OfferCategoryType.NonFood, "4106");
         Assert.Equal(["Haushalt", "Garten", "Elektronik"], nonFood.Result.Kategorien.Select(c => c.Title));
         Assert.Empty((await offers.GetOffersForPage("1011", 1)).Result.Angebote);
     }
