@@ -44,7 +44,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task GetAdsForPosition(string bkz, string position, string langCode, string packageName)
         {
-            var methodName = $"{this?.ToString()}.GetAdsForPosition";
             if (!this.IsOnline)
             {
                 ApiEvents.Instance.Advertisements.RaiseRequestCompleteEvent(this, new AdEventArgs(bkz, position, false, "APP CURRENTLY OFFLINE"));

@@ -30,7 +30,6 @@ namespace VelreVel.AppBackend.Api
         /// <param name="platform">the platform of the app</param>
         public async Task<AppConfigModel> GetConfig(string appId, string platform)
         {
-            var methodName = $"{this?.ToString()}.GetConfig";
             if (!this.IsOnline)
             {
                 return null;

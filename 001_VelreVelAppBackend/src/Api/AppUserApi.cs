@@ -39,9 +39,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task GetUserById(string id)
         {
-            var caller = this.ToString();
-            var method = $"{caller}.GetUserById";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.AppUser.RaiseRequestCompleteEvent(this, new AppUserEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -117,9 +114,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task GetUserByAccountNumber(string number)
         {
-            var caller = this.ToString();
-            var method = $"{caller}.GetUserById";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.AppUser.RaiseRequestCompleteEvent(this, new AppUserEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -213,9 +207,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task RequestUser(Model.RequestType reqType, string number)
         {
-            var caller = this.ToString();
-            var method = $"{caller}.RequestUser";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.AppUser.RaiseRequestCompleteEvent(this, new AppUserEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -316,9 +307,6 @@ namespace VelreVel.AppBackend.Api
         //Creates a new User record
         public async Task CreateUser(AppUser user)
         {
-            var caller = this.ToString();
-            var method = $"{caller}.CreateUser";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.AppUser.RaiseOperationCompleteEvent(this, new AppUserEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -396,9 +384,6 @@ namespace VelreVel.AppBackend.Api
         //Updates a User record
         public async Task UpdateUser(AppUser user)
         {
-            var caller = this.ToString();
-            var method = $"{caller}.UpdateUser";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.AppUser.RaiseOperationCompleteEvent(this, new AppUserEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));

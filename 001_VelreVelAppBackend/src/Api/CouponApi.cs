@@ -28,8 +28,6 @@ namespace VelreVel.AppBackend.Api
         #region Implementation of CouponApiInterface
         public async Task GetCoupons(string appUserId, string langCode)
         {
-            string method = $"{this}.GetCoupons";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.Coupon.RaiseRequestCompleteEvent(this, new Events.Models.CouponDetailsEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -116,8 +114,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task HasCoupons(string appUserId)
         {
-            string method = $"{this}.HasCoupons";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.Coupon.RaiseAvailableRequestCompleteEvent(this, new Events.Models.CouponsAvailableEventArgs(DateTime.Now, false, "APP CURRENTLY OFFLINE"));
@@ -204,8 +200,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task SendCouponViewEvent(string appUserId, string couponId)
         {
-            string method = $"{this}.SendCouponViewEvent";
-
             if (!IsOnline)
             {
                 return;
@@ -282,8 +276,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task ActivateCoupon(string appUserId, string campaignId)
         {
-            string method = $"{this}.ActivateCoupon";
-
             if (!IsOnline)
             {
                 return;

@@ -27,7 +27,6 @@ namespace VelreVel.AppBackend.Api
         #region Implementation of EmployeeApiInterface
         public async Task<EmployeeVerificationResponse> Verify(string staffNo, string id)
         {
-            string method = $"{this}.ActivateCoupon";
             EmployeeVerificationResponse response = new EmployeeVerificationResponse { IsVerified = false, Message = "Offline", Timestamp = DateTime.UtcNow };
 
             if (!IsOnline)

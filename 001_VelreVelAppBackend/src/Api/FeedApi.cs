@@ -16,8 +16,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task GetFeed(string bkz, DateTime dateStart, DateTime dateEnd)
         {
-            var new_log_message = $"{this}.GetFeed";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.Feed.RaiseRequestCompleteEvent(this, new FeedEventArgs(bkz, dateStart, dateEnd, DateTime.Now, false, $"APP CURRENTLY OFFLINE"));
@@ -58,8 +56,6 @@ namespace VelreVel.AppBackend.Api
 
         private async Task<(HttpStatusCode, IEnumerable<FeedItem>?)> FeedGET(string authToken, string bkz, DateTime dateStart, DateTime dateEnd)
         {
-            var new_log_message = $"{this}.FeedGET";
-
             try
             {
                 var apiResponse = RestService.For<IFeedApi>(_apiConfig.BaseUrl);
@@ -92,8 +88,6 @@ namespace VelreVel.AppBackend.Api
 
         public async Task GetFeedTranslated(string bkz, DateTime dateStart, DateTime dateEnd, string langCode)
         {
-            var new_log_message = $"{this}.GetFeedTranslated";
-
             if (!IsOnline)
             {
                 ApiEvents.Instance.Feed.RaiseRequestCompleteEvent(this, new FeedEventArgs(bkz, dateStart, dateEnd, DateTime.Now, false, $"APP CURRENTLY OFFLINE"));
@@ -134,8 +128,6 @@ namespace VelreVel.AppBackend.Api
 
         private async Task<(HttpStatusCode, IEnumerable<FeedItem>?)> FeedTranslatedGET(string authToken, string bkz, DateTime dateStart, DateTime dateEnd, string langCode)
         {
-            var new_log_message = $"{this}.FeedTranslatedGET";
-
             try
             {
                 var apiResponse = RestService.For<IFeedApi>(_apiConfig.BaseUrl);

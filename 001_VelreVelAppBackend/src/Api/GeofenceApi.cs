@@ -13,7 +13,6 @@ public class GeofenceApi(ISharedApiConfigService apiConfigService) : ApiBase, Ge
 
     public async Task<IEnumerable<GeofenceRegion>?> GetGeofences()
     {
-        var new_log_message = $"{this}.GetGeofences";
         if (!IsOnline)
         {
             return null;
@@ -42,8 +41,6 @@ public class GeofenceApi(ISharedApiConfigService apiConfigService) : ApiBase, Ge
 
     public async void SendGeofenceEvent(string appUserId, string geofenceId, GeofenceState state)
     {
-        var new_log_message = $"{this}.SendGeofenceEvent";
-
         if (!IsOnline)
         {
             return;
@@ -73,8 +70,6 @@ public class GeofenceApi(ISharedApiConfigService apiConfigService) : ApiBase, Ge
 
     private async Task<(HttpStatusCode, IEnumerable<GeofenceRegion>?)> GeofencesGET(string authToken)
     {
-        var new_log_message = $"{this}.NoticeGET";
-
         try
         {
             var apiResponse = GetRestService<IGeofenceApi>(_apiConfig.BaseUrl);
@@ -107,8 +102,6 @@ public class GeofenceApi(ISharedApiConfigService apiConfigService) : ApiBase, Ge
 
     private async Task<(HttpStatusCode, object?)> GeofencesEventPOST(string authToken, GeofenceEventRequest body)
     {
-        var new_log_message = $"{this}.NoticeGET";
-
         try
         {
             var apiResponse = GetRestService<IGeofenceApi>(_apiConfig.BaseUrl);

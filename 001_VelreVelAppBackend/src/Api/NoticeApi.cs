@@ -15,8 +15,6 @@ public class NoticeApi(ISharedApiConfigService apiConfigService) : ApiBase, Noti
 
     public async Task GetNotice(string appId, string platform)
     {
-        var new_log_message = $"{this}.GetNotice";
-
         if (!IsOnline)
         {
             ApiEvents.Instance.AppNotice.RaiseRequestCompleteEvent(this, new AppNoticeEventArgs(false, DateTime.Now));
@@ -55,8 +53,6 @@ public class NoticeApi(ISharedApiConfigService apiConfigService) : ApiBase, Noti
 
     private async Task<(HttpStatusCode, AppNoticeModel? noticeResponse)> NoticeGET(string authToken, string appId, string platform)
     {
-        var new_log_message = $"{this}.NoticeGET";
-
         try
         {
             var apiResponse = GetRestService<INoticeApi>(_apiConfig.BaseUrl);
