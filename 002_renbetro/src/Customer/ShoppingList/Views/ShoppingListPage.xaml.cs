@@ -138,6 +138,5 @@ public partial class ShoppingListPage : BaseContentPage<ShoppingListPageViewMode
     /// </param>
     public async void OnBarcodeScannerIconTapped(object sender, EventArgs e)
     {
-        string methodPath = $"{this?.ToString()}.OnBarcodeScannerIconTapped";
     }
 }

@@ -632,8 +632,6 @@ public partial class WeeklyOffersPageViewModel : ViewModelBase
 
     private void CurrentCatalogProductsTresholdReachedAction(object obj)
     {
-        string TAG = $"{this}.CurrentCatalogProductsTresholdReachedAction";
-        
         if (IsBusy || CurrentCatalogProductsPage <= 0) return;
 
         CurrentCatalogProductsTreshold = -1;

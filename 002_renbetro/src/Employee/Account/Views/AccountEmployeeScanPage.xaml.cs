@@ -49,7 +49,6 @@ public partial class AccountEmployeeScanPage : BaseContentPage<AccountEmployeeSc
 
     private void OnFlashTapped(object sender, EventArgs e)
     {
-        var funcName = $"{this}.OnFlashTapped";
     }
 
     private void OnEmployeeFrameTapped(object sender, EventArgs e)
