@@ -141,9 +141,7 @@ namespace QualaLia {
                     {
                         foreach (Flyer flyer in StoreCatalogService.Instance.Catalog.Flyers)
                         {
-                            var catalogtask = GetCatalog(flyer);
-
-                            if (await catalogtask is CatalogModel model)
+                            if (await GetCatalog(flyer) is CatalogModel model)
                             {
                                 Catalogs.Add(model);
                             }
