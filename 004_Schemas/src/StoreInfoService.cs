@@ -75,7 +75,6 @@ namespace Real.StoreInfo
 
         private async Task<(HttpStatusCode, StoreInformationJSON)> GET(string bkz)
         {
-            StoreInformationJSON storeInformationAnswer = null;
             string context = $"{this?.ToString()}.ServerCartRequestAsync";
             try
             {
