@@ -14,7 +14,7 @@ public class AppCollection : ICollectionFixture<AppFixture> { }
 /// </summary>
 public class AppFixture : IDisposable
 {
-    public const string BackendUrl = "http://127.0.0.1:5080";
+    public const string BackendUrl = BackendServer.DefaultUrl;
     public const string AuthToken = "renbetro-local-token";
 
     public WebApplication Backend { get; }

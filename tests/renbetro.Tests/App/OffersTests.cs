@@ -161,7 +161,7 @@ public class OffersTests(AppFixture app)
             Assert.Equal($"{T("ViewsProductDetailsPageValidityDateOfCurrentCatalogString1")} {app.Data.Monday:dd.MM.yyyy} {T("ViewsProductDetailsPageValidityDateOfCurrentCatalogString2")} {app.Data.Monday.AddDays(6):dd.MM.yyyy}",
                 header.FindByName<Label>("ValidityLabel").Text);
             var image = (UriImageSource)header.FindByName<Image>("ProductDetailImage").Source;
-            Assert.Equal("http://127.0.0.1:5080/images/offers/A1001.png", image.Uri.ToString());
+            Assert.Equal($"{AppFixture.BackendUrl}/images/offers/A1001.png", image.Uri.ToString());
 
             details.Descendants().OfType<Components.Views.ShareButton>().Single().Descendants().OfType<Image>().Single()
                 .GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped();
