@@ -53,63 +53,23 @@ public partial class PermissionsPageViewModel : ViewModelBase
                 _oneSignalService.Instance.PushEnabled = true;
             }
 
+            PermissionStatus status = PermissionStatus.Unknown;
+            if (DeviceInfo.Platform == DevicePlatform.Android)
             {
-                PermissionStatus status = PermissionStatus.Unknown;
-                if (DeviceInfo.Platform == DevicePlatform.Android)
+                var titleAlwaysPermit = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysTitle"];
+                var okAlways = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionAlways"];
+                var okWhenInUse = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionWhenInUse"];
+                var cancelStr = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionDisable"];
+
+                var arr = new List<string>();
+                arr.Add(okAlways);
+                arr.Add(okWhenInUse);
+                arr.Add(cancelStr);
+
+                Page CurrentMainPage = IsOnboarding ? Application.Current.MainPage : Shell.Current.CurrentPage;
+                var okOrCancel = await CurrentMainPage.DisplayActionSheet(titleAlwaysPermit, null, null, arr.ToArray());
+                if (string.Equals(okOrCancel, okAlways))
                 {
-                    var titleAlwaysPermit = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysTitle"];
-                    var okAlways = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionAlways"];
-                    var okWhenInUse = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionWhenInUse"];
-                    var cancelStr = (string)Application.Current.Resources["ViewsPermissionsPageActionSheetLocationAlwaysOptionDisable"];
-
-                    var arr = new List<string>();
-                    arr.Add(okAlways);
-                    arr.Add(okWhenInUse);
-                    arr.Add(cancelStr);
-
-                    Page CurrentMainPage = IsOnboarding ? Application.Current.MainPage : Shell.Current.CurrentPage;
-                    var okOrCancel = await CurrentMainPage.DisplayActionSheet(titleAlwaysPermit, null, null, arr.ToArray());
-                    if (string.Equals(okOrCancel, okAlways))
-                    {
-                        _storageService.SetRadarConsent(true);
-                        status = await Permissions.CheckStatusAsync<Permissions.LocationAlways>();
-                        Track.Info(logTag, $"Location Permission: {status}");
-
-                        if (status != PermissionStatus.Granted)
-                        {
-                            status = await Permissions.RequestAsync<Permissions.LocationAlways>();
-                            if (status != PermissionStatus.Granted)
-                            {
-                                Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
-                            }
-                        }
-
-                        _geofenceManager.RequestAccess();
-                    }
-                    else if (string.Equals(okOrCancel, okWhenInUse))
-                    {
-                        _storageService.SetRadarConsent(false);
-                        status = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
-                        Track.Info(logTag, $"Location Permission: {status}");
-
-                        if (status != PermissionStatus.Granted)
-                        {
-                            status = await Permissions.RequestAsync<Permissions.LocationWhenInUse>();
-                            if (status != PermissionStatus.Granted)
-                            {
-                                Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
-                            }
-                        }
-                    }
-                    else
-                    {
-                        _storageService.SetRadarConsent(false);
-                        status = PermissionStatus.Disabled;
-                    }
-                }
-                else
-                {
-                    // IOS
                     _storageService.SetRadarConsent(true);
                     status = await Permissions.CheckStatusAsync<Permissions.LocationAlways>();
                     Track.Info(logTag, $"Location Permission: {status}");
@@ -125,9 +85,47 @@ public partial class PermissionsPageViewModel : ViewModelBase
 
                     _geofenceManager.RequestAccess();
                 }
+                else if (string.Equals(okOrCancel, okWhenInUse))
+                {
+                    _storageService.SetRadarConsent(false);
+                    status = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
+                    Track.Info(logTag, $"Location Permission: {status}");
 
-                Track.Info(logTag, $"Location Permission: {status}");
+                    if (status != PermissionStatus.Granted)
+                    {
+                        status = await Permissions.RequestAsync<Permissions.LocationWhenInUse>();
+                        if (status != PermissionStatus.Granted)
+                        {
+                            Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
+                        }
+                    }
+                }
+                else
+                {
+                    _storageService.SetRadarConsent(false);
+                    status = PermissionStatus.Disabled;
+                }
             }
+            else
+            {
+                // IOS
+                _storageService.SetRadarConsent(true);
+                status = await Permissions.CheckStatusAsync<Permissions.LocationAlways>();
+                Track.Info(logTag, $"Location Permission: {status}");
+
+                if (status != PermissionStatus.Granted)
+                {
+                    status = await Permissions.RequestAsync<Permissions.LocationAlways>();
+                    if (status != PermissionStatus.Granted)
+                    {
+                        Toast.MakeWarning((string)Application.Current.Resources["ViewsPermissionsPageWarningCheckPermissions"], CommunityToolkit.Maui.Core.ToastDuration.Long);
+                    }
+                }
+
+                _geofenceManager.RequestAccess();
+            }
+
+            Track.Info(logTag, $"Location Permission: {status}");
 
             MainThread.BeginInvokeOnMainThread(() =>
             {
