@@ -172,6 +172,20 @@ public class StoreTests(AppFixture app)
             Assert.Equal(6, page.Descendants().OfType<Label>().Count(l => l.Text == "07:00 - 22:00")); // Monday to Saturday
             vm.CloseOverlayCommand.Execute(null);
 
+            // a special period from yesterday to tomorrow: its hours hold today and on its days of this week
+            var epoch = new DateTime(1970, 1, 1);
+            var special = new SpecialOpeningHour { Starttime = $"{(DateTime.Today.AddDays(-1) - epoch).TotalSeconds}", Endtime = $"{(DateTime.Today.AddDays(1).AddHours(20) - epoch).TotalSeconds}" };
+            foreach (var p in typeof(SpecialOpeningHour).GetProperties().Where(p => p.Name.Contains("day")))
+                p.SetValue(special, p.Name.EndsWith("Start") ? "10:00" : "14:00");
+            store.SpecialOpeningHours = [special];
+            store.SetCurrentDayOpeningHours();
+            Assert.Equal("Heute bis 14:00 Uhr geöffnet", store.CurrentDayOpeningHours);
+            await shellVm.ShowStoreCommand.ExecuteAsync(null);
+            var week = ISOWeek.GetWeekOfYear(DateTime.Today);
+            Assert.Equal(new[] { -1, 0, 1 }.Count(d => ISOWeek.GetWeekOfYear(DateTime.Today.AddDays(d)) == week),
+                Nav.ModalStack.Last().Descendants().OfType<Label>().Count(l => l.Text == "10:00 - 14:00"));
+            await Nav.PopModalAsync();
+
             vm.GasPricesCommand.Execute(null);
             Assert.True(vm.IsPetrolstationAvailable && vm.ShowGasPricesFrame);
             var fuel = page.Descendants().OfType<CollectionView>().Single().ItemsSource.Cast<Fuel2>().ToList();

@@ -167,9 +167,10 @@ public partial class StoreDetailPageViewModel : ViewModelBase
                 foreach (var item in MyStore.SpecialOpeningHours)
                 {
                     var dateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-                    string endTime = dateTime.AddSeconds(Convert.ToInt64(item.Endtime)).ToShortDateString();
+                    var startTime = dateTime.AddSeconds(Convert.ToInt64(item.Starttime)).Date;
+                    var endTime = dateTime.AddSeconds(Convert.ToInt64(item.Endtime)).Date;
 
-                    if (datetime.ToShortDateString().Equals(endTime))
+                    if (startTime <= datetime.Date && datetime.Date <= endTime)
                     {
                         specialOpeningHour = item;
                     }

@@ -174,13 +174,12 @@ namespace renbetro.Services.StoreInfo.Models
             {
                 SpecialOpeningHour specialOpeningHour = null;
                 var today = DateTime.Today.Date;
-                var todayDate = today.ToShortDateString();
                 foreach (var oh in SpecialOpeningHours)
                 {
+                    var openingStartsTime = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(Convert.ToInt64(oh.Starttime));
                     var openingEndsTime = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(Convert.ToInt64(oh.Endtime));
-                    var openingEndsDate = openingEndsTime.ToShortDateString();
 
-                    if (todayDate.Equals(openingEndsDate))
+                    if (openingStartsTime.Date <= today && today <= openingEndsTime.Date)
                     {
                         specialOpeningHour = oh;
                     }
